@@ -1,0 +1,2946 @@
+public class EditorJobs : UnityEngine.MonoBehaviour
+{
+	public EditorJobs.myTasksGame[] Task_loc1;
+	
+	public static EditorJobs use;
+	[UnityEngine.SerializeField]
+	private EditorJobs.MappingIdentifierQuest[] tableIdentifier;
+	private bool IdOpenGoldMine = false;
+	[System.Serializable]
+	public class myTaskCondition
+	{
+		public string ShortNameCondition;
+		public int indXMLstrCondition;
+		public string nameFormal;
+		public EditorJobs.typeCondition myType;
+		public bool CounterNum;
+		public int countFormalAction = 0;
+		private int countCurrent = 0;
+		public bool HelpsShow = false;
+		public int FindInfoHelpObject = -1;
+	
+		public string strConditionTitle
+		{
+			get
+			{
+				return LangXML.Label(this.indXMLstrCondition);
+			}
+		}
+	
+		public bool GetCorrect
+		{
+			get
+			{
+				return this.countCurrent == this.countFormalAction;
+			}
+		}
+	
+		public int balanceAction
+		{
+			get
+			{
+				return this.countFormalAction - this.countCurrent;
+			}
+		}
+	
+		public int countCurrentAction
+		{
+			get
+			{
+				return this.countCurrent;
+			}
+			set
+			{
+				// Clamps at countFormalAction, so GetCorrect becomes true exactly when the target
+				// is reached and balanceAction never drops below zero.
+				this.countCurrent = ((value >= this.countFormalAction) ? this.countFormalAction : value);
+			}
+		}
+	}
+	
+	[UnityEngine.SerializeField]
+	[UnityEngine.HideInInspector]
+	private ControlTouch linkControlTouch;
+	[UnityEngine.SerializeField]
+	private UnityEngine.Transform[] linkParentForArrowHelps;
+	[UnityEngine.SerializeField]
+	private ArrowHelpsQuest linkArrowHelps;
+	[UnityEngine.SerializeField]
+	private ArrowHelpsQuest arrowWorldHelps;
+	public static bool showCurrentWindow = false;
+	/// <summary>
+	/// The index of the last quest in each location's slice of Task_loc1, for locations 1 to 4.
+	/// Save, load and reset all derive their ranges from these values.
+	/// </summary>
+	private int[] indexLastQuest = new int[]
+	{
+		34,
+		59,
+		85,
+		110
+	};
+	[UnityEngine.SerializeField]
+	private UnityEngine.Transform linkTreilFinding;
+	private int CountAllTask = 0;
+	private bool CorrectDataTaskInfo;
+	public int CurrentIndexTask;
+	public static bool SoundAddQuest = true;
+	private static string saveSplit = ",";
+	private int countInputQuest_0 = 0;
+	private static string idCF = "f";
+	private static string idS = "n";
+	private static string idF = "r";
+	private static string idAc = "s";
+	private static string splitCond = "#";
+	[UnityEngine.SerializeField]
+	private EditorJobs.StructActiveComponent[] myInvidualActive;
+	private bool startOneQuestFromSave = false;
+	[UnityEngine.SerializeField]
+	private InitQuts LinkWindow;
+	[UnityEngine.SerializeField]
+	private InitQuts LinkFinish;
+	[UnityEngine.SerializeField]
+	private SliderIcon myIconSystem;
+	private float lastTap;
+	[UnityEngine.SerializeField]
+	private float DelayShowTaskWindow = 2f;
+	private int LastShowWindowTask = -1;
+	private static string idQuest = "Ts_";
+	private int lastFinishQuestFromSave = -1;
+	private static int curIndexObl = 0;
+	private static System.Collections.Generic.Dictionary<string, int> fc;
+	
+	/// <summary>
+	/// Before saving, the gold-mine quest is forced to finished once its mine sequence has begun,
+	/// so a reload cannot replay it.
+	/// </summary>
+	private void AdditionalFixSaveQuest()
+	{
+		
+		if (this.IdOpenGoldMine)
+		{
+			this.Task_loc1[ this.tableIdentifier[ 22 ].numberQuest ].GetFinish = true;
+		}
+	}
+	
+	/// <summary>
+	/// Called after every condition change. It does nothing until every condition is met, and then
+	/// marks the quest finished, shows the Done icon and runs the per-identifier finish effects.
+	/// </summary>
+	private void FinishCorrectCurrentTask(int numberQuest)
+	{
+		if (!this.Task_loc1[numberQuest].CorrectFinish)
+		{
+			return;
+		}
+		this.SetState(StateTask.Finish, numberQuest, true);
+		this.myIconSystem.StateIconShow(EditorJobs.idQuest + numberQuest, "Done", true);
+		MessageControl.Show(LangXML.Label(0x000000A4), 1.5f);
+		ControlWindow.HideCurrentTraining();
+		this.SetSettingsFinisQuest(this.Task_loc1[numberQuest].indexTask);
+		SoundManager.PlayGUI = msTrack.QuestFinish;
+	}
+	/// <summary>
+	/// Confirms the quest in the window that was last shown. Taps arriving before lastTap are
+	/// ignored. Panel 5 closes a reward window and panel 4 closes a progress window. The index is
+	/// always cleared afterwards.
+	/// </summary>
+	public void AcceptFinishQuest()
+	{
+		if (UnityEngine.Time.realtimeSinceStartup <= this.lastTap)
+		{
+			return;
+		}
+		if (!this.CorrectIndex(this.LastShowWindowTask))
+		{
+			return;
+		}
+		if (this.GetState(StateTask.Finish, this.LastShowWindowTask))
+		{
+			this.FixingFinishQuest(this.LastShowWindowTask);
+			ControlWindow.DisablePanel(5);
+		}
+		else
+		{
+			ControlWindow.DisablePanel(4);
+		}
+		this.LastShowWindowTask = -1;
+	}
+	/// <summary>
+	/// Order matters here. Rewards are granted and AcceptFinish is set before the location-end
+	/// check and the repeat reset. The next quest is started last, so the chain sees this quest as
+	/// confirmed.
+	/// </summary>
+	private void FixingFinishQuest(int numberQuest)
+	{
+		SoundManager.PlayGUI = msTrack.QuestConfirm;
+		Player.CorrectRequiredQuest(this.Task_loc1[numberQuest].ListFinishAwards, this.Task_loc1[numberQuest].QuestRepeat);
+		this.SetState(StateTask.confirmFinish, numberQuest, true);
+		this.LastQuestCurrentLocation(numberQuest);
+		this.Task_loc1[numberQuest].FixRepeatQuest();
+		this.DestroyIconTask(numberQuest);
+		// The last quest in Task_loc1 has no successor. NextIndexStore >= 0 opens a store or story
+		// screen instead of chaining directly.
+		if (numberQuest + 1 < this.CountAllTask)
+		{
+			if (this.Task_loc1[numberQuest].NextIndexStore >= 0)
+			{
+				ControlWindow.StartingShowStore(this.Task_loc1[numberQuest].NextIndexStore);
+			}
+			else
+			{
+				this.RunNextTask(numberQuest, numberQuest + 1);
+			}
+		}
+		PanelResourcGUI.StartEffectTaskFinish();
+	}
+	/// <summary>
+	/// Finish effects keyed by the quest identifier rather than its array index. None of them apply
+	/// while the player is in location 1. Scene-object effects are only run when
+	/// Player.LocationCurrent is set.
+	/// </summary>
+	private void SetSettingsFinisQuest(int idQuest)
+	{
+		if (Player.lastLocationInputGame == 1)
+		{
+			return;
+		}
+		switch (idQuest)
+		{
+		case 52:
+			Player.awPioneer = 1;
+			break;
+		case 63:
+			Player.awRescuer = 1;
+			if (Player.LocationCurrent)
+			{
+				UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find(myGameIDs.FindObjectGame[6]);
+				if (gameObject)
+				{
+					gameObject.SendMessage("StateIconQuest", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
+				}
+			}
+			break;
+		case 71:
+			this.AddTaskToGame(this.tableIdentifier[85].numberQuest);
+			break;
+		case 74:
+			if (Player.LocationCurrent)
+			{
+				SaleEffectsControl.use.StartSaleProduct();
+			}
+			break;
+		case 81:
+			if (Player.LocationCurrent)
+			{
+				base.StartCoroutine(this.StartQuestCoroutine(IdentifierQuest.dinamiteLoc3, null));
+			}
+			break;
+		case 86:
+			Player.awHealer = 1;
+			break;
+		case 93:
+			if (Player.LocationCurrent)
+			{
+				this.activeObelisk = 0;
+			}
+			break;
+		case 95:
+			if (Player.LocationCurrent)
+			{
+				this.activeObelisk = 1;
+			}
+			break;
+		case 96:
+			if (Player.LocationCurrent)
+			{
+				this.activeObelisk = 2;
+			}
+			break;
+		case 104:
+			if (Player.LocationCurrent)
+			{
+				UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.Find("Gates");
+				if (gameObject2)
+				{
+					gameObject2.SendMessage("SendChangeMesh", 6, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					MyMatrix.OpenDoorLoc4();
+				}
+			}
+			break;
+		case 112:
+			if (Player.LocationCurrent)
+			{
+				UnityEngine.Transform transform = UnityEngine.Object.Instantiate(Init.GetEffects(26)) as UnityEngine.Transform;
+				base.StartCoroutine(MovedObject.use.TranslationSafe(transform, new UnityEngine.Vector3(1002.6f, 0f, 708.7f), 8f, MoveType.Time));
+			}
+			break;
+		case 113:
+			this.AddTaskToGame(this.tableIdentifier[119].numberQuest);
+			break;
+		case 122:
+			Player.awWinner = 1;
+			break;
+		case 123:
+			if (Player.LocationCurrent)
+			{
+				UnityEngine.GameObject gameObject3 = UnityEngine.GameObject.Find("Prison");
+				if (gameObject3)
+				{
+					gameObject3.SendMessage("SendChangeMesh", 7, UnityEngine.SendMessageOptions.DontRequireReceiver);
+				}
+			}
+			break;
+		}
+	}
+	/// <summary>
+	/// Runs only when the confirmed quest is the last quest of the current location. It unlocks the
+	/// next location, up to 4. Leaving location 1 also resets the helper counter stored in
+	/// PlayerPrefs.
+	/// </summary>
+	private void LastQuestCurrentLocation(int taskNumer)
+	{
+		// Player.lastLocationInputGame is 1-based here and must be between 1 and 4, or
+		// indexLastQuest goes out of range.
+		if (taskNumer != this.indexLastQuest[Player.lastLocationInputGame - 1])
+		{
+			return;
+		}
+		if (Player.lastLocationInputGame < 4)
+		{
+			Player.lastLocationGameFinish = Player.lastLocationInputGame + 1;
+			Player.SaveInfoLocation();
+		}
+		if (Player.lastLocationInputGame == 1)
+		{
+			UnityEngine.Transform transform = UnityEngine.Object.Instantiate(Init.GetEffects(20)) as UnityEngine.Transform;
+			transform.parent = UnityEngine.Camera.main.transform;
+			transform.SendMessage("StartInit", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			Init.sumControlHelpsMan = 0;
+			PreviewLabs.PlayerPrefs.SetInt(SaveLoad.HelpsMan, 0);
+		}
+	}
+	private void SetState(StateTask typeState, int indexTask, bool newState)
+	{
+		Player.isChangeQuest = true;
+		switch (typeState)
+		{
+		case StateTask.Start:
+			this.Task_loc1[indexTask].GetStart = newState;
+			break;
+		case StateTask.Accept:
+			this.Task_loc1[indexTask].AcceptQuest = newState;
+			break;
+		case StateTask.Finish:
+			this.Task_loc1[indexTask].GetFinish = newState;
+			break;
+		case StateTask.confirmFinish:
+			this.Task_loc1[indexTask].AcceptFinish = newState;
+			break;
+		}
+	}
+	private bool GetState(StateTask typeState, int indexTask)
+	{
+		bool result;
+		switch (typeState)
+		{
+		case StateTask.Start:
+			result = this.Task_loc1[indexTask].GetStart;
+			break;
+		case StateTask.Accept:
+			result = this.Task_loc1[indexTask].AcceptQuest;
+			break;
+		case StateTask.Finish:
+			result = this.Task_loc1[indexTask].GetFinish;
+			break;
+		case StateTask.confirmFinish:
+			result = this.Task_loc1[indexTask].AcceptFinish;
+			break;
+		default:
+			result = false;
+			break;
+		}
+		return result;
+	}
+	
+	/// <summary>
+	/// Before a quest starts, its conditions are pre-filled from what the player already owns, so
+	/// items bought earlier count toward it. The pattern is current = formal - balance, where
+	/// balance is the shop's remaining stock. For example, formal 3 with balance 1 gives progress
+	/// 2.
+	/// </summary>
+	private void PreStartSetting(int _identifierQuest)
+	{
+		if (System.Enum.IsDefined(typeof(IdentifierQuest), _identifierQuest))
+		{
+			IdentifierQuest idType = (IdentifierQuest)_identifierQuest;
+			if (Player.lastLocationInputGame == 1)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.inspectMansWounded:
+					base.StartCoroutine(this.DelayStartTraining(2f, 0));
+					break;
+				case IdentifierQuest.instalKitchen:
+				{
+					int num = ControlShop.use.BalanceObject(14);
+					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+					// The guard on numberQuest > -1 applies only here and in the dinamite case.
+					// The other cases assume the identifier maps to a real quest.
+					if (num < 2 && numberQuest > -1)
+					{
+						this.Task_loc1[numberQuest].ListCondition[1].countCurrentAction = this.Task_loc1[numberQuest].ListCondition[1].countFormalAction - num;
+					}
+					if (!this._StartingQuest(117))
+					{
+						this.AddTaskToGame(117);
+					}
+					break;
+				}
+				case IdentifierQuest.instalMangalLoc1:
+				{
+					int num2 = ControlShop.use.BalanceObject(8);
+					int numberQuest2 = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest2].ListCondition[0].countFormalAction;
+					if (num2 < countFormalAction)
+					{
+						this.Task_loc1[numberQuest2].ListCondition[0].countCurrentAction = countFormalAction - num2;
+					}
+					if (!this._StartingQuest(111))
+					{
+						this.AddTaskToGame(111);
+					}
+					break;
+				}
+				case IdentifierQuest.replenishmentFood:
+					if (!this._StartingQuest(120))
+					{
+						this.AddTaskToGame(120);
+					}
+					break;
+				case IdentifierQuest.getFoodLoc3:
+				{
+					int num3 = ControlShop.use.BalanceObject(8);
+					int numberQuest3 = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction2 = this.Task_loc1[numberQuest3].ListCondition[0].countFormalAction;
+					if (num3 < countFormalAction2)
+					{
+						this.Task_loc1[numberQuest3].ListCondition[0].countCurrentAction = countFormalAction2 - num3;
+					}
+					break;
+				}
+				case IdentifierQuest.repairGoldPlant:
+					if (!this._StartingQuest(119))
+					{
+						this.AddTaskToGame(119);
+					}
+					break;
+				case IdentifierQuest.crashHeliCopter:
+					UnityEngine.Object.Instantiate(Init.GetEffects(5), new UnityEngine.Vector3(970f, 10f, 720f), UnityEngine.Quaternion.identity);
+					break;
+				case IdentifierQuest.lastQuestBoomDinamite:
+				{
+					int num4 = Player.GetCount(GameResources.Dinamite);
+					int numberQuest4 = this.tableIdentifier[41].numberQuest;
+					if (numberQuest4 > -1)
+					{
+						int countFormalAction3 = this.Task_loc1[numberQuest4].ListCondition[0].countFormalAction;
+						if (num4 < countFormalAction3)
+						{
+							this.Task_loc1[numberQuest4].ListCondition[0].countCurrentAction = countFormalAction3 - num4;
+							// If the player already holds nothing more to use, the condition is
+							// full at once. The quest is then accepted and finished without
+							// showing its window.
+							if (countFormalAction3 == this.Task_loc1[numberQuest4].ListCondition[0].countCurrentAction)
+							{
+								this.Task_loc1[numberQuest4].AcceptQuest = true;
+								this.FinishCorrectCurrentTask(numberQuest4);
+							}
+						}
+					}
+					break;
+				}
+				}
+			}
+			else if (Player.lastLocationInputGame == 2)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.clearIceRock:
+				{
+					int num5 = ControlShop.use.BalanceObject(13) + ControlShop.use.BalanceObject(14);
+					int numberQuest5 = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction4 = this.Task_loc1[numberQuest5].ListCondition[0].countFormalAction;
+					if (num5 < countFormalAction4)
+					{
+						this.Task_loc1[numberQuest5].ListCondition[0].countCurrentAction = countFormalAction4 - num5;
+					}
+					break;
+				}
+				case IdentifierQuest.buyJeep:
+				{
+					int num6 = ControlShop.use.BalanceObject(3);
+					int numberQuest6 = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction5 = this.Task_loc1[numberQuest6].ListCondition[0].countFormalAction;
+					if (num6 < countFormalAction5)
+					{
+						this.Task_loc1[numberQuest6].ListCondition[0].countCurrentAction = countFormalAction5 - num6;
+					}
+					break;
+				}
+				}
+			}
+			else if (Player.lastLocationInputGame == 3)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.firstQuestLoc3:
+					if (ControlShop.use.BalanceObject(0) == 0)
+					{
+						this.Task_loc1[this.tableIdentifier[71].numberQuest].ListCondition[0].countCurrentAction = 1;
+					}
+					this.AddTaskToGame(this.tableIdentifier[72].numberQuest);
+					break;
+				case IdentifierQuest.buildTentLoc3:
+				{
+					int num7 = ControlShop.use.BalanceObject(13) + ControlShop.use.BalanceObject(14);
+					int numberQuest7 = this.tableIdentifier[77].numberQuest;
+					int countFormalAction6 = this.Task_loc1[numberQuest7].ListCondition[0].countFormalAction;
+					if (num7 < countFormalAction6)
+					{
+						this.Task_loc1[numberQuest7].ListCondition[0].countCurrentAction = countFormalAction6 - num7;
+					}
+					break;
+				}
+				case IdentifierQuest.instalMangalLoc3:
+				{
+					int num8 = ControlShop.use.BalanceObject(8);
+					int numberQuest8 = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction7 = this.Task_loc1[numberQuest8].ListCondition[0].countFormalAction;
+					if (num8 < countFormalAction7)
+					{
+						this.Task_loc1[numberQuest8].ListCondition[0].countCurrentAction = countFormalAction7 - num8;
+					}
+					num8 = ControlShop.use.BalanceObject(15);
+					countFormalAction7 = this.Task_loc1[numberQuest8].ListCondition[1].countFormalAction;
+					if (num8 < countFormalAction7)
+					{
+						this.Task_loc1[numberQuest8].ListCondition[1].countCurrentAction = countFormalAction7 - num8;
+					}
+					break;
+				}
+				case IdentifierQuest.killEnemyLoc3:
+				{
+					UnityEngine.Object[] enemies = UnityEngine.Object.FindObjectsOfType(typeof(ScrEnemy));
+					if (enemies != null)
+					{
+						int numberQuest9 = this.tableIdentifier[_identifierQuest].numberQuest;
+						int countFormalAction8 = this.Task_loc1[numberQuest9].ListCondition[2].countFormalAction;
+						int num9 = enemies.Length;
+						if (num9 < countFormalAction8)
+						{
+							this.Task_loc1[numberQuest9].ListCondition[2].countCurrentAction = countFormalAction8 - num9;
+						}
+					}
+					break;
+				}
+				}
+			}
+			else if (Player.lastLocationInputGame == 4)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.buyAirplane:
+					if (ControlShop.use.BalanceObject(1) < 1)
+					{
+						this.Task_loc1[this.tableIdentifier[113].numberQuest].ListCondition[0].countCurrentAction = 1;
+					}
+					break;
+				case IdentifierQuest.evilAttacs:
+					CopterEvil.stateMyShooting = true;
+					break;
+				case IdentifierQuest.buildMicro:
+				{
+					this.AddTaskToGame(this.tableIdentifier[113].numberQuest);
+					int num10 = ControlShop.use.BalanceObject(10);
+					int numberQuest10 = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction9 = this.Task_loc1[numberQuest10].ListCondition[0].countFormalAction;
+					if (num10 < countFormalAction9)
+					{
+						this.Task_loc1[numberQuest10].ListCondition[0].countCurrentAction = countFormalAction9 - num10;
+					}
+					break;
+				}
+				}
+			}
+			return;
+		}
+		// Identifier 68 is not part of IdentifierQuest, so it is handled after the enum branch.
+		// Its single condition is pre-completed when ControlLevel.countAllUpgrade equals 75.
+		if (_identifierQuest == 68 && ControlLevel.countAllUpgrade == 75)
+		{
+			this.Task_loc1[this.tableIdentifier[_identifierQuest].numberQuest].ListCondition[0].countCurrentAction = 1;
+		}
+	}
+	
+	/// <summary>
+	/// Runs on acceptance. It enables the colliders registered for this quest, which
+	/// StateChange(true) then releases, applies per-identifier effects and schedules the quest's
+	/// training.
+	/// </summary>
+	private void IndividualCharacteristic(int indexQuest)
+	{
+		int num = this.myInvidualActive.Length;
+		for (int i = 0; i < num; i++)
+		{
+			if (indexQuest == this.myInvidualActive[i].QuestControl)
+			{
+				this.myInvidualActive[i].StateChange(true);
+			}
+		}
+		this.IndividualControlQuest(this.Task_loc1[indexQuest].indexTask);
+		if (this.Task_loc1[indexQuest].ShowTraining > -1)
+		{
+			base.StartCoroutine(this.DelayStartTraining(3f, this.Task_loc1[indexQuest].ShowTraining));
+		}
+	}
+	
+	private void IndividualControlQuest(int identifierQuest)
+	{
+		if (System.Enum.IsDefined(typeof(IdentifierQuest), identifierQuest))
+		{
+			IdentifierQuest idType = (IdentifierQuest)identifierQuest;
+			if (Player.lastLocationInputGame == 1)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.inspectMansWounded:
+				{
+					UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("Task_0_Prefab(Clone)");
+					if (gameObject)
+					{
+						gameObject.BroadcastMessage("ActiveStructure", UnityEngine.SendMessageOptions.DontRequireReceiver);
+					}
+					break;
+				}
+				case IdentifierQuest.inspectOneManWounded:
+				{
+					UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.Find("HelpsMan(Clone)");
+					if (gameObject2)
+					{
+						gameObject2.BroadcastMessage("ActiveStructure", UnityEngine.SendMessageOptions.DontRequireReceiver);
+					}
+					break;
+				}
+				case IdentifierQuest.instalWaveDetectorCrash:
+					ControlStorage.AddResources(GameResources.WaveDetector, 1);
+					break;
+				case IdentifierQuest.instalSignalLight:
+					ControlStorage.AddResources(GameResources.SignalLights, 3);
+					break;
+				case IdentifierQuest.crashHeliCopter:
+					ControlWindow.StateGunPanel = true;
+					break;
+				case IdentifierQuest.openGoldMine:
+					CommandCar.use.AddQuestResources(GameResources.PickHummer, 1, LangXML.Label(0x217), 500, 1);
+					break;
+				case IdentifierQuest.findArtefact:
+					ControlWindow.StateBaloonPanel = true;
+					break;
+				case IdentifierQuest.attacsCritEnemy:
+					base.StartCoroutine(this.InstanceEnemyToShowPlace(3));
+					break;
+				case IdentifierQuest.trainingBoomDinamite:
+					CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, 4);
+					break;
+				case IdentifierQuest.lastQuestBoomDinamite:
+				{
+					int num = Player.GetCount(GameResources.Dinamite);
+					int numberQuest = this.tableIdentifier[41].numberQuest;
+					if (numberQuest > -1)
+					{
+						int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+						if (num < countFormalAction)
+						{
+							this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - num;
+							if (countFormalAction == this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction)
+							{
+								this.FinishCorrectCurrentTask(numberQuest);
+							}
+						}
+					}
+					break;
+				}
+				}
+			}
+			else if (Player.lastLocationInputGame == 2)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.instalBuild2Location:
+				{
+					int num2 = 43;
+					bool flag = false;
+					if (ControlKitchen.KitchenObject != null)
+					{
+						this._idFixFinishCondition(num2, 0);
+						flag = true;
+					}
+					if (Init.BuildStorage)
+					{
+						this._idFixFinishCondition(num2, 1);
+						flag = true;
+					}
+					// The first two tents are excluded from the count. The remainder is capped at
+					// the condition's target before it is stored.
+					int num3 = ControlLevel.countMyTent - 2;
+					if (num3 > 0)
+					{
+						int numberQuest2 = this.tableIdentifier[num2].numberQuest;
+						int countFormalAction = this.Task_loc1[numberQuest2].ListCondition[2].countFormalAction;
+						if (num3 > countFormalAction)
+						{
+							num3 = countFormalAction;
+						}
+						this.Task_loc1[numberQuest2].ListCondition[2].countCurrentAction = num3;
+						// The quest is finished early only if the kitchen or storage also already
+						// exists.
+						if (flag)
+						{
+							this.FinishCorrectCurrentTask(numberQuest2);
+						}
+					}
+					break;
+				}
+				case IdentifierQuest.instalLightFire:
+					ControlStorage.AddResources(GameResources.CampFire, 5);
+					break;
+				case IdentifierQuest.productPineTea:
+					GUIProductionMini.Starting = 0;
+					break;
+				case IdentifierQuest.productRepairKey:
+					GUIProductionMini.Starting = 1;
+					break;
+				case IdentifierQuest.CarBuyClimbingGear:
+					CommandCar.use.AddQuestResources(GameResources.ClimbingGear, 1, LangXML.Label(0x21B), 500, 1);
+					break;
+				case IdentifierQuest.CarBuyBooks:
+					CommandCar.use.AddQuestResources(GameResources.Books, 1, LangXML.Label(0x21D), 250, 4);
+					break;
+				case IdentifierQuest.preFinishTwoLocation:
+					Player.lastLocationGameFinish = 3;
+					ControlWindow.StartingShowStore(17);
+					break;
+				case IdentifierQuest.minigameRepairRadio:
+					ControlWindow.StateRadioGame = true;
+					break;
+				}
+			}
+			else if (Player.lastLocationInputGame == 3)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.runFireWork:
+					CommandCar.use.AddQuestResources(GameResources.SignalFireWork, 1, LangXML.Label(0x224), 300, 8);
+					break;
+				case IdentifierQuest.dinamiteLoc3:
+					CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, 4);
+					break;
+				case IdentifierQuest.buyscientificEquipment:
+					CommandCar.use.AddQuestResources(GameResources.Microscope, 1, LangXML.Label(0x215), 2200, 3);
+					break;
+				case IdentifierQuest.CarBuyVideoEquipment:
+					CommandCar.use.AddQuestResources(GameResources.VideoEquipment, 1, LangXML.Label(0x225), 5000, 1);
+					break;
+				case IdentifierQuest.therapyShaman:
+				{
+					UnityEngine.GameObject gameObject3 = UnityEngine.GameObject.Find("Hovel");
+					if (gameObject3)
+					{
+						gameObject3.SendMessage("stateIconFace", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					}
+					break;
+				}
+				case IdentifierQuest.CarBuySeif:
+					CommandCar.use.AddQuestResources(GameResources.Seif, 1, LangXML.Label(0x226), 9000, 1);
+					break;
+				case IdentifierQuest.productAnalizeBird:
+					GUIProductionMini.Starting = 2;
+					break;
+				case IdentifierQuest.minigamePuzzleGame:
+					ControlWindow.StatePuzzleGame = true;
+					break;
+				case IdentifierQuest.minigameObelisk:
+					ControlWindow.StateObeliskGame = true;
+					break;
+				}
+			}
+			else if (Player.lastLocationInputGame == 4)
+			{
+				switch (idType)
+				{
+				case IdentifierQuest.productOpenGates:
+					GUIProductionMini.Starting = 3;
+					break;
+				case IdentifierQuest.buyCraneEngine:
+					CommandCar.use.AddQuestResources(GameResources.CraneEngine, 1, LangXML.Label(0x227), 55000, 1);
+					break;
+				case IdentifierQuest.buyGasGuns:
+					CommandCar.use.AddQuestResources(GameResources.GasGuns, 1, LangXML.Label(0x228), 1100, 12);
+					break;
+				case IdentifierQuest.evilAttacs:
+					CopterEvil.startAttacsBaloon = true;
+					break;
+				}
+			}
+			return;
+		}
+		if (Player.lastLocationInputGame > 1 && identifierQuest == 69)
+		{
+			ControlStorage.AddResources(GameResources.BoxStorage, 1);
+		}
+	}
+	
+	public static void QuestProccessingSet(int identifierQuest)
+	{
+		EditorJobs.use._QuestProccessingSet(identifierQuest);
+	}
+	
+	private void _QuestProccessingSet(int identifierQuest)
+	{
+		if (!System.Enum.IsDefined(typeof(IdentifierQuest), identifierQuest))
+		{
+			return;
+		}
+		IdentifierQuest idType = (IdentifierQuest)identifierQuest;
+		if (idType == IdentifierQuest.buyBaloon || idType == IdentifierQuest.buyBaloonLoc4)
+		{
+			UnityEngine.Object @object = UnityEngine.Resources.Load(myGameIDs.pathSystemBaloon);
+			if (@object != null)
+			{
+				UnityEngine.Object.Instantiate(@object);
+				this.CorrectInstantiateObject(myGameIDs.indBuyBaloon, EditorJobs.typeCondition.PerformAction, 1);
+			}
+		}
+	}
+	
+	public static bool StartingQuest(int numberQuest)
+	{
+		return EditorJobs.use._StartingQuest(numberQuest);
+	}
+	
+	public static bool idStartingQuest(IdentifierQuest id)
+	{
+		return EditorJobs.use._idStartingQuest((int)id);
+	}
+	
+	public static bool idStartingQuest(int id)
+	{
+		return EditorJobs.use._idStartingQuest(id);
+	}
+	
+	private bool _idStartingQuest(int id)
+	{
+		return this._StartingQuest(this.tableIdentifier[id].numberQuest);
+	}
+	
+	public static bool FinishCondition(int numberQuest, int numberCondition)
+	{
+		return EditorJobs.use._finishCondition(numberQuest, numberCondition);
+	}
+	
+	public static bool idFinishCondition(IdentifierQuest id, int numberCondition)
+	{
+		return EditorJobs.use._idfinishCondition((int)id, numberCondition);
+	}
+	
+	public static bool idFinishCondition(int id, int numberCondition)
+	{
+		return EditorJobs.use._idfinishCondition(id, numberCondition);
+	}
+	
+	private bool _idfinishCondition(int id, int numberCondition)
+	{
+		return this._finishCondition(this.tableIdentifier[id].numberQuest, numberCondition);
+	}
+	
+	/// <summary>
+	/// A finished quest reports every condition as met. Any bad index logs an error and returns
+	/// false.
+	/// </summary>
+	private bool _finishCondition(int numberQuest, int numberCondition)
+	{
+		if (this.CorrectIndex(numberQuest))
+		{
+			if (this.Task_loc1[numberQuest].GetFinish)
+			{
+				return true;
+			}
+			if (numberCondition < this.Task_loc1[numberQuest].countCondition)
+			{
+				return this.Task_loc1[numberQuest].ListCondition[numberCondition].GetCorrect;
+			}
+		}
+		UnityEngine.Debug.LogError("Проблема с запросом на оконченность условия квеста");
+		return false;
+	}
+	
+	public static void FixFinishCondition(int numberQuest, int numberCondition)
+	{
+		EditorJobs.use._FixFinishCondition(numberQuest, numberCondition);
+	}
+	
+	public static void idFixFinishCondition(IdentifierQuest id, int numberCondition)
+	{
+		EditorJobs.use._idFixFinishCondition((int)id, numberCondition);
+	}
+	
+	public static void idFixFinishCondition(int id, int numberCondition)
+	{
+		EditorJobs.use._idFixFinishCondition(id, numberCondition);
+	}
+	
+	private void _idFixFinishCondition(int id, int numberCondition)
+	{
+		this._FixFinishCondition(this.tableIdentifier[id].numberQuest, numberCondition);
+	}
+	
+	/// <summary>
+	/// Completes one condition by adding its remaining balance, which leaves it exactly at target.
+	/// Finished or out-of-range quests are ignored.
+	/// </summary>
+	private void _FixFinishCondition(int numberQuest, int numberCondition)
+	{
+		if (this.CorrectIndex(numberQuest) && !this.Task_loc1[numberQuest].GetFinish)
+		{
+			if (numberCondition < this.Task_loc1[numberQuest].countCondition)
+			{
+				this.ChangeCurrentConditionTask(numberQuest, numberCondition, this.Task_loc1[numberQuest].ListCondition[numberCondition].balanceAction);
+			}
+		}
+	}
+	
+	public static int BalanceCondition(int numberQuest, int numberCondition)
+	{
+		return EditorJobs.use._balanceCondition(numberQuest, numberCondition);
+	}
+	
+	public static int idBalanceCondition(IdentifierQuest id, int numberCondition)
+	{
+		return EditorJobs.use._idbalanceCondition((int)id, numberCondition);
+	}
+	
+	public static int idBalanceCondition(int id, int numberCondition)
+	{
+		return EditorJobs.use._idbalanceCondition(id, numberCondition);
+	}
+	
+	private int _idbalanceCondition(int id, int numberCondition)
+	{
+		return this._balanceCondition(this.tableIdentifier[id].numberQuest, numberCondition);
+	}
+	
+	private int _balanceCondition(int numberQuest, int numberCondition)
+	{
+		if (this.CorrectIndex(numberQuest) && numberCondition < this.Task_loc1[numberQuest].ListCondition.Length)
+		{
+			return this.Task_loc1[numberQuest].ListCondition[numberCondition].balanceAction;
+		}
+		return 0;
+	}
+	
+	public static int NumberQuest(int id)
+	{
+		return EditorJobs.use._NumberQuest(id);
+	}
+	
+	public static int NumberQuest(IdentifierQuest id)
+	{
+		return EditorJobs.use._NumberQuest((int)id);
+	}
+	
+	private int _NumberQuest(int id)
+	{
+		return this.tableIdentifier[id].numberQuest;
+	}
+	
+	public static bool AcceptingQuest(int numberQuest)
+	{
+		return EditorJobs.use._AcceptingQuest(numberQuest);
+	}
+	
+	public static bool idAcceptingQuest(IdentifierQuest id)
+	{
+		return EditorJobs.use._idAcceptingQuest((int)id);
+	}
+	
+	public static bool idAcceptingQuest(int id)
+	{
+		return EditorJobs.use._idAcceptingQuest(id);
+	}
+	
+	private bool _idAcceptingQuest(int id)
+	{
+		return this._AcceptingQuest(this.tableIdentifier[id].numberQuest);
+	}
+	
+	public static bool FinishQuest(int numberQuest)
+	{
+		return EditorJobs.use._FinishQuest(numberQuest);
+	}
+	
+	public static bool idFinishQuest(IdentifierQuest id)
+	{
+		return EditorJobs.use._idFinishQuest((int)id);
+	}
+	
+	public static bool idFinishQuest(int id)
+	{
+		return EditorJobs.use._idFinishQuest(id);
+	}
+	
+	private bool _idFinishQuest(int id)
+	{
+		return EditorJobs.use._FinishQuest(this.tableIdentifier[id].numberQuest);
+	}
+	
+	public static bool Processing(int numberQuest)
+	{
+		return EditorJobs.use._Processing(numberQuest);
+	}
+	
+	public static bool idProcessing(IdentifierQuest id)
+	{
+		return EditorJobs.use._idProcessing((int)id);
+	}
+	
+	public static bool idProcessing(int id)
+	{
+		return EditorJobs.use._idProcessing(id);
+	}
+	
+	private bool _idProcessing(int id)
+	{
+		return this._Processing(this.tableIdentifier[id].numberQuest);
+	}
+	
+	public static StateTask ActiveState(int numberQuest)
+	{
+		return EditorJobs.use._ActiveState(numberQuest);
+	}
+	
+	public static StateTask idActiveState(IdentifierQuest id)
+	{
+		return EditorJobs.use._ActiveState(EditorJobs.use.tableIdentifier[(int)id].numberQuest);
+	}
+	
+	public static StateTask idActiveState(int id)
+	{
+		return EditorJobs.use._ActiveState(EditorJobs.use.tableIdentifier[id].numberQuest);
+	}
+	
+	/// <summary>
+	/// The states are checked in this order: not started, accepted but not finished, finished, and
+	/// otherwise started but not accepted.
+	/// </summary>
+	private StateTask _ActiveState(int indexTask)
+	{
+		if (!this.Task_loc1[indexTask].GetStart)
+		{
+			return StateTask.None;
+		}
+		if (this.Task_loc1[indexTask].AcceptQuest && !this.Task_loc1[indexTask].GetFinish)
+		{
+			return StateTask.Accept;
+		}
+		if (this.Task_loc1[indexTask].GetFinish)
+		{
+			return StateTask.Finish;
+		}
+		return StateTask.Start;
+	}
+	
+	public static int LastShowQuest
+	{
+		get
+		{
+			return EditorJobs.use.LastShowWindowTask;
+		}
+	}
+	
+	public static void AcceptTrue()
+	{
+		EditorJobs.use._AcceptTrue();
+	}
+	
+	public static bool AtLeastOneStartingQuest(int leftIndex, int count)
+	{
+		return EditorJobs.use._atLeastOneStartingQuest(leftIndex, count);
+	}
+	
+	public static int CountRepeatRunQuest
+	{
+		get
+		{
+			return EditorJobs.use._countRunQuestInterval(myGameIDs.startIndexRepeatTask, myGameIDs.countRepeatQuest, StateTask.Start);
+		}
+	}
+	
+	private bool _StartingQuest(int numberQuest)
+	{
+		return this.CorrectIndex(numberQuest) && this.GetState(StateTask.Start, numberQuest);
+	}
+	
+	private bool _AcceptingQuest(int numberQuest)
+	{
+		return this.CorrectIndex(numberQuest) && this.GetState(StateTask.Accept, numberQuest);
+	}
+	
+	private bool _FinishQuest(int numberQuest)
+	{
+		return this.CorrectIndex(numberQuest) && this.GetState(StateTask.Finish, numberQuest);
+	}
+	
+	private bool _Processing(int numberQuest)
+	{
+		return this.CorrectIndex(numberQuest) && this.GetState(StateTask.Accept, numberQuest) && !this.GetState(StateTask.Finish, numberQuest);
+	}
+	
+	private bool CombinationStateQuest(int numberQuest, bool controlState, params StateTask[] stateQuest)
+	{
+		if (!this.CorrectIndex(numberQuest))
+		{
+			return false;
+		}
+		for (int i = 0; i < stateQuest.Length; i++)
+		{
+			if (controlState != this.GetState(stateQuest[i], numberQuest))
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+	
+	private void SetParamsStateQuest(int numberQuest, bool controlState, params StateTask[] stateQuest)
+	{
+		if (this.CorrectIndex(numberQuest))
+		{
+			for (int i = 0; i < stateQuest.Length; i++)
+			{
+				this.SetState(stateQuest[i], numberQuest, controlState);
+			}
+		}
+	}
+	
+	private void _AcceptTrue()
+	{
+		int lastShowWindowTask = this.LastShowWindowTask;
+		if (!this.GetState(StateTask.Accept, lastShowWindowTask))
+		{
+			SoundManager.PlayGUI = msTrack.QuestAccept;
+			this.SetState(StateTask.Accept, lastShowWindowTask, true);
+			this.LinkWindow.AcceptInput();
+			this.IndividualCharacteristic(lastShowWindowTask);
+			this.myIconSystem.DeleteAnim(EditorJobs.idQuest + lastShowWindowTask);
+			if (this.countInputQuest_0 == 1 && lastShowWindowTask == 0)
+			{
+				this.countInputQuest_0++;
+				ControlTouch.startShowTraining = 14;
+				this.StartTraining(1f, 13);
+			}
+			ControlWindow.DisablePanel(4);
+		}
+	}
+	
+	/// <summary>
+	/// Counts the quests in [leftIndex, leftIndex + count) that have the given state. There is no
+	/// bounds check, so the range must stay inside Task_loc1.
+	/// </summary>
+	private int _countRunQuestInterval(int leftIndex, int count, StateTask myT)
+	{
+		int num = leftIndex + count;
+		int num2 = 0;
+		for (int i = leftIndex; i < num; i++)
+		{
+			if (this.GetState(myT, i))
+			{
+				num2++;
+			}
+		}
+		return num2;
+	}
+	
+	/// <summary>
+	/// The tested range includes leftIndex + count, one more than _countRunQuestInterval covers.
+	/// The range is skipped entirely, returning false, when its end would pass CountAllTask.
+	/// </summary>
+	private bool _atLeastOneStartingQuest(int leftIndex, int count)
+	{
+		int num = leftIndex + count + 1;
+		if (num <= this.CountAllTask)
+		{
+			for (int i = leftIndex; i < num; i++)
+			{
+				if (this.GetState(StateTask.Start, i))
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+	
+	private int GetIndexTask(int identifierQuest)
+	{
+		for (int i = 0; i < this.CountAllTask; i++)
+		{
+			if (this.Task_loc1[i].indexTask == identifierQuest)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+	
+	private int _ReturnIndexTask(int identifierQuest, int countAll)
+	{
+		for (int i = 0; i < countAll; i++)
+		{
+			if (this.Task_loc1[i].indexTask == identifierQuest)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+	
+	private int ReturnIndexTask(int identifierQuest)
+	{
+		for (int i = 0; i < this.CountAllTask; i++)
+		{
+			if (this.Task_loc1[i].CorrectAccept && this.Task_loc1[i].indexTask == identifierQuest)
+			{
+				return i;
+			}
+		}
+		return -1;
+	}
+	
+	private System.Collections.IEnumerator StartQuestCoroutine(IdentifierQuest idType, UnityEngine.Transform myTransObject)
+	{
+		switch (idType)
+		{
+		case IdentifierQuest.openGoldMine:
+		{
+			this.IdOpenGoldMine = true;
+			UnityEngine.Transform findRenderMine = myTransObject.FindChild("Tent3");
+			if (findRenderMine)
+			{
+				UnityEngine.Vector3 posInst = findRenderMine.position;
+				posInst.y = 1.2f;
+				UnityEngine.Transform instOld = UnityEngine.Object.Instantiate(Init.GetEffects(15)) as UnityEngine.Transform;
+				instOld.position = posInst;
+				yield return new UnityEngine.WaitForSeconds(10f);
+				UnityEngine.Object.Destroy(instOld.gameObject);
+				myTransObject.SendMessage("SendExtendedChangeMesh", 0, UnityEngine.SendMessageOptions.DontRequireReceiver);
+				yield return new UnityEngine.WaitForSeconds(3f);
+				this.CorrectInstantiateObject("Use_PickOld", EditorJobs.typeCondition.InputButton, 1);
+				myTransObject.collider.enabled = true;
+			}
+			break;
+		}
+		case IdentifierQuest.dinamiteLoc3:
+		{
+			yield return new UnityEngine.WaitForSeconds(1f);
+			UnityEngine.GameObject find = UnityEngine.GameObject.Find("MineLoc3");
+			if (find)
+			{
+				find.GetComponent<Fabric>().getRend.GetComponent<UnityEngine.MeshFilter>().mesh = Init.GetMesh(5);
+			}
+			yield return new UnityEngine.WaitForSeconds(3f);
+			UnityEngine.Transform instEffect = UnityEngine.Object.Instantiate(Init.GetEffects(25)) as UnityEngine.Transform;
+			UnityEngine.Object.Destroy(instEffect.gameObject, 60f);
+			break;
+		}
+		}
+		yield break;
+	}
+	
+	private int _GetInfoMineTask
+	{
+		get
+		{
+			for (int i = 21; i < this.CountAllTask; i++)
+			{
+				if (this.Task_loc1[i].CurrentInfoMine)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+	}
+	
+	public static void QuestAdditional(IdentifierQuest idType, UnityEngine.Transform myTransObject)
+	{
+		if (myTransObject != null)
+		{
+			EditorJobs.use.StartTimerAdditional(idType, myTransObject);
+		}
+	}
+	
+	private void StartTimerAdditional(IdentifierQuest idType, UnityEngine.Transform myTransObject)
+	{
+		base.StartCoroutine(this.StartQuestCoroutine(idType, myTransObject));
+	}
+	
+	public static void RegisterInstanceObject(string idConditionName, int count)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.CounterObject, count);
+	}
+	
+	public static void RegisterInstanceObject(string idConditionName)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.InstanceObject, 1);
+	}
+	
+	public static void RegisterPerformAction(string idConditionName)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.PerformAction, 1);
+	}
+	
+	public static void RegisterPerformAction(string idConditionName, int count)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.PerformAction, count);
+	}
+	
+	public static void RegisterCounterObject(string idConditionName, int count)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.CounterObject, count);
+	}
+	
+	public static void RegisterCounterObject(string idConditionName)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.CounterObject, 1);
+	}
+	
+	public static void RegisterInputButton(string idConditionName, int count)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.InputButton, count);
+	}
+	
+	public static void RegisterInputButton(string idConditionName)
+	{
+		EditorJobs.use.CorrectInstantiateObject(idConditionName, EditorJobs.typeCondition.InputButton, 1);
+	}
+	
+	/// <summary>
+	/// Adds countAdd to every condition of an accepted, unfinished quest whose type and nameFormal
+	/// match. A single event can therefore advance several quests at once.
+	/// </summary>
+	public void CorrectInstantiateObject(string nameInst, EditorJobs.typeCondition myType, int countAdd)
+	{
+		for (int i = 0; i < this.CountAllTask; i++)
+		{
+			if (this.Task_loc1[i].CorrectAccept)
+			{
+				for (int j = 0; j < this.Task_loc1[i].countCondition; j++)
+				{
+					if (this.Task_loc1[i].ListCondition[j].myType == myType && this.Task_loc1[i].ListCondition[j].nameFormal == nameInst)
+					{
+						this.ChangeCurrentConditionTask(i, j, countAdd);
+					}
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// countCurrentAction clamps at countFormalAction, so extra events never overshoot. An open
+	/// window for the same quest is refreshed before the finish check runs.
+	/// </summary>
+	private void ChangeCurrentConditionTask(int indexTask, int indexCondition, int countAdd)
+	{
+		this.Task_loc1[indexTask].ListCondition[indexCondition].countCurrentAction += countAdd;
+		Player.isChangeQuest = true;
+		if (EditorJobs.showCurrentWindow && indexTask == this.LastShowWindowTask)
+		{
+			this.LinkWindow.ChangeCurrentCounterCondition(indexCondition, this.Task_loc1[indexTask].ListCondition[indexCondition].countCurrentAction, this.Task_loc1[indexTask].ListCondition[indexCondition].GetCorrect);
+		}
+		this.FinishCorrectCurrentTask(indexTask);
+	}
+	
+	public static int GetInfoMineTask
+	{
+		get
+		{
+			return EditorJobs.use._GetInfoMineTask;
+		}
+	}
+	
+	public static InfoQuestPanel[] ReturnInfoMinePanel(int taskNumer)
+	{
+		return EditorJobs.use._ReturnInfoMinePanel(taskNumer);
+	}
+	
+	/// <summary>
+	/// Returns only the conditions whose nameFormal is an eNamesPanel name and whose target is
+	/// above zero. The result is null when none match.
+	/// </summary>
+	private InfoQuestPanel[] _ReturnInfoMinePanel(int taskNumer)
+	{
+		InfoQuestPanel[] array = null;
+		if (this.Task_loc1[taskNumer].InfoMine)
+		{
+			int num = 0;
+			for (int i = 0; i < this.Task_loc1[taskNumer].ListCondition.Length; i++)
+			{
+				string nameFormal = this.Task_loc1[taskNumer].ListCondition[i].nameFormal;
+				if (System.Enum.IsDefined(typeof(InfoQuestPanel.eNamesPanel), nameFormal))
+				{
+					InfoQuestPanel.eNamesPanel type = (InfoQuestPanel.eNamesPanel)System.Enum.Parse(typeof(InfoQuestPanel.eNamesPanel), nameFormal, true);
+					int countFormalAction = this.Task_loc1[taskNumer].ListCondition[i].countFormalAction;
+					if (countFormalAction > 0)
+					{
+						InfoQuestPanel value = new InfoQuestPanel(type, countFormalAction, this.Task_loc1[taskNumer].ListCondition[i].countCurrentAction);
+						if (array == null)
+						{
+							array = new InfoQuestPanel[num];
+						}
+						System.Array.Resize<InfoQuestPanel>(ref array, num + 1);
+						array[num] = value;
+						num++;
+					}
+				}
+			}
+		}
+		return array;
+	}
+	
+	public static int ShowHelpsArrow
+	{
+		set
+		{
+			EditorJobs.use.ShowArrowhelpsQuestCondition(value);
+		}
+	}
+	
+	/// <summary>
+	/// Maps a condition's FindInfoHelpObject code to an arrow target by range. Codes 0 to 49 are
+	/// storage slots, 60 to 90 are storage slot 20, 130 to 150 are car items, 160 to 210 are shop
+	/// items, 230 to 250 are fixed GUI offsets and 300 to 350 are scene objects. Codes 100 to 120
+	/// and values in the gaps between ranges show nothing.
+	/// </summary>
+	private void ShowArrowhelpsQuestCondition(int valueIndet)
+	{
+		int findInfoHelpObject = this.Task_loc1[this.LastShowWindowTask].ListCondition[valueIndet].FindInfoHelpObject;
+		int num = -1;
+		if (findInfoHelpObject > -1 && findInfoHelpObject < 50)
+		{
+			num = 0;
+		}
+		else if (findInfoHelpObject >= 60 && findInfoHelpObject <= 90)
+		{
+			num = 1;
+		}
+		else if (findInfoHelpObject >= 100 && findInfoHelpObject <= 120)
+		{
+			num = 2;
+		}
+		else if (findInfoHelpObject >= 130 && findInfoHelpObject <= 150)
+		{
+			num = 3;
+		}
+		else if (findInfoHelpObject >= 160 && findInfoHelpObject <= 210)
+		{
+			num = 4;
+		}
+		else if (findInfoHelpObject >= 230 && findInfoHelpObject <= 250)
+		{
+			num = 5;
+		}
+		else if (findInfoHelpObject >= 300 && findInfoHelpObject <= 350)
+		{
+			num = 6;
+		}
+		int num2 = -1;
+		UnityEngine.Vector3 vector = UnityEngine.Vector3.zero;
+		switch (num)
+		{
+		case 0:
+		{
+			UnityEngine.Vector3 vector2 = ControlStorage.LocalGUIPosition(findInfoHelpObject);
+			if (vector2 != UnityEngine.Vector3.zero)
+			{
+				vector = vector2 + new UnityEngine.Vector3(112f, 37f, 0f);
+				num2 = 0;
+			}
+			break;
+		}
+		case 1:
+		{
+			UnityEngine.Vector3 vector3 = ControlStorage.LocalGUIPosition(20);
+			if (vector3 != UnityEngine.Vector3.zero)
+			{
+				vector = vector3 + new UnityEngine.Vector3(112f, 24f, 0f);
+				num2 = 0;
+			}
+			break;
+		}
+		case 3:
+			if (Car.enableVehicle)
+			{
+				vector = CommandCar.LocalGUIPosition(findInfoHelpObject - 130);
+				if (vector != UnityEngine.Vector3.zero)
+				{
+					vector.x = 320f;
+					vector.y += 111f;
+					num2 = 1;
+				}
+			}
+			break;
+		case 4:
+		{
+			UnityEngine.Vector3 vector4 = ControlShop.LocalGUIPosition(findInfoHelpObject - 160);
+			if (vector4 != UnityEngine.Vector3.zero)
+			{
+				vector = vector4 + new UnityEngine.Vector3(35f, -147.6f, 0f);
+				num2 = 4;
+			}
+			break;
+		}
+		case 5:
+			// Only codes 230 and 231 have entries in offsetGUIPosCorrecting.
+			vector = UnityEngine.Vector3.zero + this.offsetGUIPosCorrecting[findInfoHelpObject - 230];
+			num2 = 2;
+			break;
+		case 6:
+		{
+			ControlWindow.DisablePanel(4);
+			UnityEngine.GameObject gameObject = null;
+			// For example, code 303 uses scene object 3 together with localPosCorrecting[3] and
+			// worldPosCorrecting[3]. Both tables have 14 entries.
+			int num3 = findInfoHelpObject - 300;
+			if (num3 > -1 && num3 < myGameIDs.FindObjectGame.Length && !string.IsNullOrEmpty(myGameIDs.FindObjectGame[num3]))
+			{
+				gameObject = UnityEngine.GameObject.Find(myGameIDs.FindObjectGame[num3]);
+			}
+			if (gameObject != null)
+			{
+				UnityEngine.Transform transform = gameObject.transform;
+				UnityEngine.Transform transform2 = transform.FindChild("Arrow");
+				if (!transform2)
+				{
+					ArrowHelpsQuest arrowHelpsQuest = UnityEngine.Object.Instantiate(this.arrowWorldHelps) as ArrowHelpsQuest;
+					arrowHelpsQuest.transform.parent = transform;
+					arrowHelpsQuest.StartInit(this.localPosCorrecting[num3], false, 15f);
+					arrowHelpsQuest.name = "Arrow";
+					DragCamera.ToTarget = arrowHelpsQuest.transform.position;
+				}
+				else
+				{
+					DragCamera.ToTarget = transform2.position;
+				}
+				UnityEngine.Vector3 getPosFirstIcon = this.myIconSystem.GetPosFirstIcon;
+				if (getPosFirstIcon != UnityEngine.Vector3.zero && this.linkTreilFinding != null)
+				{
+					UnityEngine.Vector3 vector5 = msCamera.ScreenPoint(getPosFirstIcon);
+					UnityEngine.Vector3 position = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(vector5.x, vector5.y, 45f));
+					UnityEngine.Transform transform3 = UnityEngine.Object.Instantiate(this.linkTreilFinding, position, UnityEngine.Quaternion.Euler(270f, 0f, 0f)) as UnityEngine.Transform;
+					base.StartCoroutine(MovedObject.use.ToPoint(MoveType.Time, 0.5f, transform3, transform.position + this.worldPosCorrecting[num3]));
+				}
+			}
+			break;
+		}
+		}
+		if (num2 > -1)
+		{
+			ControlWindow.DisablePanel(4);
+			bool flag = false;
+			bool typeDestroy = true;
+			bool flag2 = false;
+			float delayDestroy = 0f;
+			switch (num2)
+			{
+			case 0:
+				ControlWindow.StartingShowStorage();
+				flag = true;
+				break;
+			case 1:
+				ControlWindow.StartingShowCommnadCar(Car.iconCurrentVehicle);
+				flag = true;
+				break;
+			case 2:
+				typeDestroy = false;
+				flag = true;
+				delayDestroy = 5f;
+				flag2 = true;
+				break;
+			case 4:
+				ControlWindow.ActivatedPanel(8);
+				this.linkControlTouch.SetTabShop(1);
+				flag = true;
+				break;
+			}
+			// For fixed GUI targets, no second arrow is added if one already exists under that
+			// parent.
+			if (flag2)
+			{
+				flag = !this.linkParentForArrowHelps[num2].FindChild("Arrow");
+			}
+			if (flag)
+			{
+				this.InstArrowGUI(num2, vector, typeDestroy, delayDestroy, false);
+			}
+		}
+	}
+	
+	public void InstArrowGUI(int idRunWindow, UnityEngine.Vector3 localGUIPos, bool typeDestroy, float delayDestroy, bool controlFind)
+	{
+		if (controlFind && this.linkParentForArrowHelps[idRunWindow].FindChild("Arrow"))
+		{
+			return;
+		}
+		ArrowHelpsQuest arrowHelpsQuest = UnityEngine.Object.Instantiate(this.linkArrowHelps) as ArrowHelpsQuest;
+		arrowHelpsQuest.transform.parent = this.linkParentForArrowHelps[idRunWindow];
+		arrowHelpsQuest.StartInit(localGUIPos, typeDestroy, delayDestroy);
+		arrowHelpsQuest.name = "Arrow";
+	}
+	
+	private void LoadDataControlQuest(int numberQuest, int identifierQuest)
+	{
+		if (!System.Enum.IsDefined(typeof(IdentifierQuest), identifierQuest))
+		{
+			return;
+		}
+		IdentifierQuest idType = (IdentifierQuest)identifierQuest;
+		if (Player.lastLocationInputGame == 1)
+		{
+			switch (idType)
+			{
+			case IdentifierQuest.crashHeliCopter:
+				ControlWindow.StateGunPanel = true;
+				break;
+			case IdentifierQuest.openGoldMine:
+				if (Player.GetCount(GameResources.PickHummer) < 1)
+				{
+					CommandCar.use.AddQuestResources(GameResources.PickHummer, 1, LangXML.Label(0x217), 500, 1);
+				}
+				break;
+			case IdentifierQuest.findArtefact:
+				ControlWindow.StateBaloonPanel = true;
+				break;
+			case IdentifierQuest.attacsCritEnemy:
+				base.StartCoroutine(this.InstanceEnemyToShowPlace(this.Task_loc1[numberQuest].ListCondition[0].balanceAction));
+				break;
+			case IdentifierQuest.trainingBoomDinamite:
+				CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
+				break;
+			}
+			if (this.Task_loc1[numberQuest].ShowTraining > -1)
+			{
+				this.StartTraining(0.5f, this.Task_loc1[numberQuest].ShowTraining);
+			}
+		}
+		else if (Player.lastLocationInputGame == 2)
+		{
+			switch (idType)
+			{
+			case IdentifierQuest.CarBuyBooks:
+				CommandCar.use.AddQuestResources(GameResources.Books, 1, LangXML.Label(0x21D), 250, this.Task_loc1[numberQuest].ListCondition[1].balanceAction);
+				break;
+			case IdentifierQuest.CarBuyClimbingGear:
+				CommandCar.use.AddQuestResources(GameResources.ClimbingGear, 1, LangXML.Label(0x21B), 500, 1);
+				break;
+			case IdentifierQuest.productPineTea:
+				GUIProductionMini.Starting = 0;
+				break;
+			case IdentifierQuest.productRepairKey:
+				GUIProductionMini.Starting = 1;
+				break;
+			case IdentifierQuest.minigameRepairRadio:
+				ControlWindow.StateRadioGame = true;
+				break;
+			case IdentifierQuest.preFinishTwoLocation:
+				Player.lastLocationGameFinish = 3;
+				ControlWindow.StartingShowStore(17);
+				break;
+			}
+		}
+		else if (Player.lastLocationInputGame == 3)
+		{
+			switch (idType)
+			{
+			case IdentifierQuest.runFireWork:
+				CommandCar.use.AddQuestResources(GameResources.SignalFireWork, 1, LangXML.Label(0x224), 300, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
+				break;
+			case IdentifierQuest.dinamiteLoc3:
+				CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, this.Task_loc1[numberQuest].ListCondition[1].balanceAction);
+				break;
+			case IdentifierQuest.buyscientificEquipment:
+				CommandCar.use.AddQuestResources(GameResources.Microscope, 1, LangXML.Label(0x215), 2200, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
+				break;
+			case IdentifierQuest.CarBuyVideoEquipment:
+				CommandCar.use.AddQuestResources(GameResources.VideoEquipment, 1, LangXML.Label(0x225), 5000, 1);
+				break;
+			case IdentifierQuest.CarBuySeif:
+				CommandCar.use.AddQuestResources(GameResources.Seif, 1, LangXML.Label(0x226), 9000, 1);
+				break;
+			case IdentifierQuest.productAnalizeBird:
+				GUIProductionMini.Starting = 2;
+				break;
+			case IdentifierQuest.minigamePuzzleGame:
+				ControlWindow.StatePuzzleGame = true;
+				break;
+			case IdentifierQuest.minigameObelisk:
+				ControlWindow.StateObeliskGame = true;
+				break;
+			}
+		}
+		else if (Player.lastLocationInputGame == 4)
+		{
+			switch (idType)
+			{
+			case IdentifierQuest.productOpenGates:
+				GUIProductionMini.Starting = 3;
+				break;
+			case IdentifierQuest.buyCraneEngine:
+				CommandCar.use.AddQuestResources(GameResources.CraneEngine, 1, LangXML.Label(0x227), 55000, 1);
+				break;
+			case IdentifierQuest.buyGasGuns:
+				CommandCar.use.AddQuestResources(GameResources.GasGuns, 1, LangXML.Label(0x228), 1100, 12);
+				break;
+			}
+		}
+	}
+	
+	private UnityEngine.Vector3[] localPosCorrecting = new UnityEngine.Vector3[]
+	{
+		new UnityEngine.Vector3(0.5f, 0.5f, 2f),
+		new UnityEngine.Vector3(-1.7f, 1.6f, 1.7f),
+		new UnityEngine.Vector3(1.3f, 1.3f, 1.2f),
+		new UnityEngine.Vector3(-1.9f, 2f, 3.65f),
+		new UnityEngine.Vector3(0.5f, 2.25f, 0f),
+		new UnityEngine.Vector3(0.07f, 1.75f, -0.07f),
+		new UnityEngine.Vector3(0f, 2f, 0f),
+		new UnityEngine.Vector3(-1.95f, 0.67f, 1.95f),
+		new UnityEngine.Vector3(2.1f, 3.347f, -2.1f),
+		new UnityEngine.Vector3(-2.4f, 0.16f, 2.4f),
+		new UnityEngine.Vector3(-2.7f, 0f, 2.7f),
+		new UnityEngine.Vector3(-1.69f, 0f, 1.69f),
+		new UnityEngine.Vector3(1.78f, -0.15f, 4.2f),
+		new UnityEngine.Vector3(-1.95f, 0.67f, 1.95f)
+	};
+	private UnityEngine.Vector3[] worldPosCorrecting = new UnityEngine.Vector3[]
+	{
+		new UnityEngine.Vector3(-3f, 0f, 0f),
+		new UnityEngine.Vector3(-4f, 0f, 0f),
+		new UnityEngine.Vector3(0f, 0f, 0f),
+		new UnityEngine.Vector3(-5f, 0f, 0f),
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero,
+		UnityEngine.Vector3.zero
+	};
+	private UnityEngine.Vector3[] offsetGUIPosCorrecting = new UnityEngine.Vector3[]
+	{
+		new UnityEngine.Vector3(-245f, 48f, -107f),
+		new UnityEngine.Vector3(-75f, 48f, -107f)
+	};
+	
+	private void ControlFirstQuestInspectMans()
+	{
+		if (!this.GetState(StateTask.Start, 0))
+		{
+			ControlWindow.StartingShowStore(0);
+			if (UnityEngine.GameObject.FindGameObjectWithTag("Quest_0") == null)
+			{
+				UnityEngine.GameObject gameObject = UnityEngine.Resources.Load("Active/TaskPrefabs/Task_0_Prefab") as UnityEngine.GameObject;
+				if (gameObject)
+				{
+					UnityEngine.Object.Instantiate(gameObject);
+				}
+			}
+		}
+		else if (!this.GetState(StateTask.Finish, 0))
+		{
+			UnityEngine.GameObject gameObject2 = UnityEngine.Resources.Load("Active/TaskPrefabs/Task_0_Prefab") as UnityEngine.GameObject;
+			if (gameObject2)
+			{
+				UnityEngine.Transform transform = (UnityEngine.Object.Instantiate(gameObject2) as UnityEngine.GameObject).transform;
+				Init.sumControlHelpsMan = PreviewLabs.PlayerPrefs.GetInt(SaveLoad.HelpsMan, 0);
+				if (Init.sumControlHelpsMan > 1)
+				{
+					if (Init.sumControlHelpsMan < 5)
+					{
+						UnityEngine.Object.Destroy(transform.FindChild(Init.sumControlHelpsMan.ToString()).gameObject);
+					}
+					else
+					{
+						// For values of 5 and above, only child 9 - value is kept. For example, 6
+						// keeps child "3" and destroys "2" and "4".
+						int num = 9 - Init.sumControlHelpsMan;
+						for (int i = 2; i < 5; i++)
+						{
+							if (i != num)
+							{
+								UnityEngine.Object.Destroy(transform.FindChild(i.ToString()).gameObject);
+							}
+						}
+					}
+				}
+			}
+		}
+		if (EditorJobs.idFinishQuest(IdentifierQuest.buyBaloon) && !GUIControlBaloon.SetBaloon)
+		{
+			UnityEngine.Object @object = UnityEngine.Resources.Load(myGameIDs.pathSystemBaloon);
+			if (@object)
+			{
+				UnityEngine.Object.Instantiate(@object);
+			}
+		}
+	}
+	
+	public void StartTraining(float delay, int indexTraining)
+	{
+		base.StartCoroutine(this.DelayStartTraining(delay, indexTraining));
+	}
+	
+	private System.Collections.IEnumerator DelayStartTraining(float delay, int indexTraining)
+	{
+		int index = indexTraining;
+		yield return new UnityEngine.WaitForSeconds(delay);
+		TrainingGamePlay.StartShow(index);
+		yield break;
+	}
+	
+	public static bool AddRepeatQuest(int _idQuest)
+	{
+		return EditorJobs.use._AddRepeatQuest(_idQuest);
+	}
+	
+	/// <summary>
+	/// Starts a repeat quest without showing a window. This is refused once the number of running
+	/// repeat quests reaches RepeatQuest.MaxCountRunQuest.
+	/// </summary>
+	private bool _AddRepeatQuest(int _idQuest)
+	{
+		int num = this.tableIdentifier[_idQuest].numberQuest;
+		if (this.CorrectIndex(num) && !this.GetState(StateTask.Start, num) && EditorJobs.CountRepeatRunQuest < RepeatQuest.MaxCountRunQuest)
+		{
+			this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + num, this.Task_loc1[num].GetNameTask, true);
+			this.SetState(StateTask.Start, num, true);
+			
+			return true;
+		}
+		return false;
+	}
+	
+	private static IdQuestControl[] arInfoObel = new IdQuestControl[3];
+
+	/// <summary>
+	/// Does nothing for an out-of-range or already started quest. The window opens automatically
+	/// only for KeyTask quests, and only while no other quest window is open.
+	/// </summary>
+	public void AddTaskToGame(int indexTaskAdd)
+	{
+		if (!this.CorrectIndex(indexTaskAdd) || this.GetState(StateTask.Start, indexTaskAdd))
+		{
+			return;
+		}
+		this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + indexTaskAdd, this.Task_loc1[indexTaskAdd].GetNameTask, true);
+		this.SetState(StateTask.Start, indexTaskAdd, true);
+		if (!EditorJobs.showCurrentWindow && this.Task_loc1[indexTaskAdd].KeyTask)
+		{
+			this.ShowWindowTask(indexTaskAdd);
+		}
+		if (EditorJobs.SoundAddQuest)
+		{
+			SoundManager.PlayGUI = msTrack.QuestAdd;
+		}
+	}
+	
+	public void AddTaskToGame(int indexTaskAdd, float delayStart, int countRun)
+	{
+		base.StartCoroutine(this.StartDelayTask(indexTaskAdd, delayStart, countRun));
+	}
+	
+	/// <summary>
+	/// Each quest gets its PreStartSetting before the delay and is only added afterwards, so shop
+	/// or inventory counts are applied before its window can open. After the first quest, the next
+	/// countRunTask indices follow at 0.5 s intervals.
+	/// </summary>
+	private System.Collections.IEnumerator StartDelayTask(int indexTaskAdd, float delay, int countRunTask)
+	{
+		this.PreStartSetting(this.Task_loc1[indexTaskAdd].indexTask);
+		yield return new UnityEngine.WaitForSeconds(delay);
+		this.AddTaskToGame(indexTaskAdd);
+		if (countRunTask > 0)
+		{
+			int i = indexTaskAdd + 1;
+			while (i <= countRunTask + indexTaskAdd)
+			{
+				this.PreStartSetting(this.Task_loc1[i].indexTask);
+				yield return new UnityEngine.WaitForSeconds(0.5f);
+				this.AddTaskToGame(i);
+				i++;
+			}
+		}
+		yield break;
+	}
+	
+	/// <summary>
+	/// True only when the head quest and every one of its maxTaskForDominant followers have been
+	/// reward-confirmed. A head with zero followers is treated as not complete.
+	/// </summary>
+	private bool CorrectDominanta(int indexDominanta)
+	{
+		if (this.CorrectIndex(indexDominanta))
+		{
+			int num = this.Task_loc1[indexDominanta].maxTaskForDominant;
+			if (num > 0)
+			{
+				int num2 = num + indexDominanta;
+				for (int i = indexDominanta; i <= num2; i++)
+				{
+					if (!this.GetState(StateTask.confirmFinish, i))
+					{
+						return false;
+					}
+				}
+				return true;
+			}
+		}
+		return false;
+	}
+	
+	private void ConditionShopUpdateCorrect(int indexShowQuest, int shopIndex)
+	{
+		int num = ControlShop.use.BalanceObject(shopIndex);
+		int countFormalAction = this.Task_loc1[indexShowQuest].ListCondition[0].countFormalAction;
+		if (num < countFormalAction)
+		{
+			this.Task_loc1[indexShowQuest].ListCondition[0].countCurrentAction = countFormalAction - num;
+			this.FinishCorrectCurrentTask(indexShowQuest);
+		}
+	}
+	
+	/// <summary>
+	/// Opens the progress window for an unfinished quest, or the reward window for a finished one.
+	/// It is ignored while another quest window is open. lastTap blocks AcceptFinishQuest for
+	/// DelayShowTaskWindow seconds, which keeps a double tap from confirming at once.
+	/// </summary>
+	public void ShowWindowTask(int indexShowTask)
+	{
+		ControlWindow.CloseCurrentWindow();
+		if (!EditorJobs.showCurrentWindow && this.CorrectIndex(indexShowTask))
+		{
+			if (!this.GetState(StateTask.Finish, indexShowTask))
+			{
+				if (this.Task_loc1[indexShowTask].UpdateShopIndex > -1)
+				{
+					this.ConditionShopUpdateCorrect(indexShowTask, this.Task_loc1[indexShowTask].UpdateShopIndex);
+				}
+				this.LinkWindow.InitObject(this.Task_loc1[indexShowTask]);
+				// The first time quest 0 is shown, training 9 starts and other training is
+				// blocked. countInputQuest_0 becomes 1, which _AcceptTrue then uses for the next
+				// step.
+				if (this.countInputQuest_0 == 0 && indexShowTask == 0)
+				{
+					this.countInputQuest_0++;
+					TrainingGamePlay.showBlocked = true;
+					this.StartTraining(1f, 9);
+				}
+			}
+			else
+			{
+				this.LinkFinish.InitObject(this.Task_loc1[indexShowTask].ListFinishAwards, this.Task_loc1[indexShowTask].strTitle, this.Task_loc1[indexShowTask].strFinishDescription, this.Task_loc1[indexShowTask].QuestRepeat);
+				ControlTouch.myWindow = TypeWindowCurrent.ActiveAction;
+			}
+			this.LastShowWindowTask = indexShowTask;
+			EditorJobs.showCurrentWindow = true;
+			this.lastTap = UnityEngine.Time.realtimeSinceStartup + this.DelayShowTaskWindow;
+		}
+	}
+	
+	public void FromStoryRunQuest(int idQuest)
+	{
+		int num = (idQuest < this.tableIdentifier.Length) ? this.tableIdentifier[idQuest].numberQuest : -1;
+		if (num > -1)
+		{
+			this.RunNextTask((num > 0 && this.Task_loc1[num - 1].myRunTask == EditorJobs.typeRunCurrentTask.Following) ? (num - 1) : 0, num);
+		}
+	}
+	
+	/// <summary>
+	/// Decides which quest follows a confirmed one. A Following quest (or index 0) starts the next
+	/// index together with its chained group. A Dominanta or Recessiv quest starts the quest after
+	/// the group only once the whole dominant group has been confirmed. Repeat quests never chain.
+	/// </summary>
+	public void RunNextTask(int lastTask, int nextIndexTask)
+	{
+		if (this.Task_loc1[lastTask].QuestRepeat)
+		{
+			return;
+		}
+		if ((lastTask > 0 && this.Task_loc1[lastTask].myRunTask == EditorJobs.typeRunCurrentTask.Following) || lastTask == 0)
+		{
+			this.AddTaskToGame(nextIndexTask, this.Task_loc1[nextIndexTask].timeDelayStart, this.Task_loc1[nextIndexTask].maxTaskForDominant);
+		}
+		else
+		{
+			EditorJobs.typeRunCurrentTask myRunTask = this.Task_loc1[lastTask].myRunTask;
+			bool flag = false;
+			bool flag2 = false;
+			flag = (myRunTask == EditorJobs.typeRunCurrentTask.Dominanta);
+			if (!flag)
+			{
+				flag2 = (myRunTask == EditorJobs.typeRunCurrentTask.Recessiv);
+			}
+			if (flag || flag2)
+			{
+				// A Recessiv quest points to its group head through indexDominant. The head's
+				// maxTaskForDominant gives the number of members after it.
+				int num = flag ? lastTask : this.Task_loc1[lastTask].indexDominant;
+				if (this.CorrectDominanta(num))
+				{
+					// For example, head 40 with maxTaskForDominant = 3 covers quests 40 to 43, so
+					// the next quest started is 44. There is no CorrectIndex check on num2.
+					int num2 = num + this.Task_loc1[num].maxTaskForDominant + 1;
+					this.AddTaskToGame(num2, this.Task_loc1[num2].timeDelayStart, this.Task_loc1[num2].maxTaskForDominant);
+				}
+			}
+		}
+	}
+
+	private bool CorrectIndex(int currentIndex)
+	{
+		return currentIndex > -1 && currentIndex < this.CountAllTask;
+	}
+	
+	public static void AddToControlEnable(IdentifierQuest id, UnityEngine.Collider AddCollider)
+	{
+		if (AddCollider != null)
+		{
+			EditorJobs.use.AddComponentStruct((int)id, AddCollider);
+		}
+	}
+	
+	public static void AddToControlEnable(int id, UnityEngine.Collider AddCollider)
+	{
+		if (AddCollider != null)
+		{
+			EditorJobs.use.AddComponentStruct(id, AddCollider);
+		}
+	}
+	
+	public void AddComponentStruct(int Identifier, UnityEngine.Collider AddCollider)
+	{
+		int numberQuest = this.tableIdentifier[Identifier].numberQuest;
+		int num = this.myInvidualActive.Length;
+		bool flag = false;
+		for (int i = 0; i < num; i++)
+		{
+			if (!flag && numberQuest == this.myInvidualActive[i].QuestControl)
+			{
+				flag = true;
+				this.myInvidualActive[i].AddColToStruct = AddCollider;
+			}
+		}
+		if (!flag)
+		{
+			int num2 = (this.myInvidualActive != null) ? this.myInvidualActive.Length : 0;
+			System.Array.Resize<EditorJobs.StructActiveComponent>(ref this.myInvidualActive, num2 + 1);
+			this.myInvidualActive[num2] = new EditorJobs.StructActiveComponent(numberQuest, this.Task_loc1[numberQuest].nameTask, AddCollider);
+		}
+	}
+	
+	private System.Collections.IEnumerator InstanceEnemyToShowPlace(int currentInstant)
+	{
+		UnityEngine.Vector3[] findPos = _MatrixCell.ArrayPositionFreeCellMatrix(currentInstant);
+		int num;
+		for (int i = 0; i < findPos.Length; i = num + 1)
+		{
+			yield return new UnityEngine.WaitForSeconds(0.75f);
+			StaticMethods.CreateEnemy(findPos[i], myGameIDs.FindObjectGame[4]);
+			num = i;
+		}
+		yield break;
+	}
+	
+	/// <summary>
+	/// Builds the save string for the current location's slice of Task_loc1. Each quest writes its
+	/// InfoSaveQuest token, and tokens are joined with ",". A run of identical one-character tokens
+	/// is packed as "-" + count + token. For example, five finished-and-confirmed quests in a row
+	/// become "-5f,". A trailing "," always follows the last token, and SetInfo relies on it by
+	/// ignoring the final split element.
+	/// </summary>
+	public string GetSave
+	{
+		get
+		{
+			string text = string.Empty;
+			string text2 = string.Empty;
+			string text3 = string.Empty;
+			string c = "-";
+			int num = 1;
+			if (this.Task_loc1 != null)
+			{
+				this.AdditionalFixSaveQuest();
+				int num2 = Player.lastLocationInputGame - 1;
+				int num3 = this.indexLastQuest[num2] + 1;
+				// The slice starts after the previous location's last quest only when num2 > 1, so
+				// locations 1 and 2 both start at index 0. SetInfo uses the same formula, and the
+				// two must stay in step or the indices will shift on load.
+				int num4 = (num2 > 1) ? (this.indexLastQuest[num2 - 1] + 1) : 0;
+				for (int i = num4; i < num3; i++)
+				{
+					text3 = this.Task_loc1[i].InfoSaveQuest;
+					if (i > num4)
+					{
+						// Only one-character tokens are packed. Condition-progress tokens such as
+						// "2#0#" are never merged, because each one belongs to a single quest.
+						if (text2.Equals(text3) && text3.Length == 1)
+						{
+							num++;
+						}
+						else
+						{
+							if (num > 1)
+							{
+								// For example, num = 3 with text2 = "n" emits "-3n,". ToCountQuest
+								// reads the digits between the "-" and the final character.
+								text = text + c + num + text2 + EditorJobs.saveSplit;
+							}
+							else
+							{
+								text = text + text2 + EditorJobs.saveSplit;
+							}
+							num = 1;
+							text2 = text3;
+						}
+					}
+					else
+					{
+						text2 = text3;
+					}
+				}
+				if (num > 1)
+				{
+					text = text + c + num + text2 + EditorJobs.saveSplit;
+				}
+				else
+				{
+					text = text + text2 + EditorJobs.saveSplit;
+				}
+			}
+			return text;
+		}
+	}
+	public void ResetAllStateQuest(int numberLocation)
+	{
+		for (int i = this.indexLastQuest[numberLocation] + 1; i < this.CountAllTask; i++)
+		{
+			this.Task_loc1[i].SetStateQuest = false;
+		}
+	}
+	
+	public void FixAllStateQuest(int numberLocation)
+	{
+		int num = numberLocation - 1;
+		int num2 = this.indexLastQuest[num] + 1;
+		int num3 = 0;
+		for (int i = num3; i < num2; i++)
+		{
+			this.Task_loc1[i].SetStateQuest = true;
+		}
+	}
+	
+	public void ResetStateQuest()
+	{
+		for (int i = 0; i < this.CountAllTask; i++)
+		{
+			this.Task_loc1[i].ResetQuest();
+		}
+	}
+	
+	/// <summary>
+	/// Reads decimal digits from index 1 up to, but not including, countEl. This skips the leading
+	/// "-".
+	/// </summary>
+	private int ToCountQuest(string value, int countEl)
+	{
+		int num = 0;
+		for (int i = 1; i < countEl; i++)
+		{
+			num = 10 * num + ((int)value[i] - 48);
+		}
+		return num;
+	}
+	
+	/// <summary>
+	/// Applies a run marker to quests in [startIndex, count). Here "count" is the exclusive end
+	/// index. The marker "n" leaves quests untouched.
+	/// </summary>
+	private void SetStateIntervalQuest(char symC, int startIndex, int count)
+	{
+		switch (symC)
+		{
+		case 'f':
+		{
+			for (int i = startIndex; i < count; i++)
+			{
+				this.Task_loc1[i].SetStateQuest = true;
+				this.lastFinishQuestFromSave = i;
+			}
+			return;
+		}
+		case 'r':
+		{
+			for (int j = startIndex; j < count; j++)
+			{
+				this.Task_loc1[j].SetFinish = true;
+				this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + j, this.Task_loc1[j].GetNameTask, false);
+			}
+			this.startOneQuestFromSave = true;
+			return;
+		}
+		case 's':
+		{
+			for (int k = startIndex; k < count; k++)
+			{
+				this.Task_loc1[k].GetStart = true;
+				this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + k, this.Task_loc1[k].GetNameTask, true);
+			}
+			this.startOneQuestFromSave = true;
+			return;
+		}
+		}
+	}
+	
+	/// <summary>
+	/// Restores quest state from a GetSave string. It walks the tokens in order and advances num5
+	/// by exactly one quest per token, so an expanded "-N" run must add N-1 on top of the loop's
+	/// own increment.
+	/// </summary>
+	public string SetInfo
+	{
+		set
+		{
+			if (string.IsNullOrEmpty(value))
+			{
+				return;
+			}
+			string[] array = value.Split(new char[]
+			{
+				','
+			});
+			if (this.Task_loc1 == null || array == null)
+			{
+				return;
+			}
+			int num = Player.lastLocationInputGame - 1;
+			int num2 = this.indexLastQuest[num] + 1;
+			int num3 = (num > 1) ? (this.indexLastQuest[num - 1] + 1) : 0;
+			// The final element after the trailing "," is always empty and is skipped.
+			int num4 = array.Length - 1;
+			int num5 = num3;
+			// For locations 3 and 4, every quest before this location's slice is marked fully done
+			// (all four flags set), because those quests are not stored in the string.
+			if (num > 1)
+			{
+				for (int i = 0; i < num3; i++)
+				{
+					this.Task_loc1[i].SetStateQuest = true;
+				}
+			}
+			for (int j = 0; j < num4; j++)
+			{
+				char c = array[j][0];
+				bool flag = false;
+				bool flag2 = false;
+				bool flag3 = false;
+				switch (c)
+				{
+				case '-':
+				{
+					int lastSymbol = array[j].Length - 1;
+					// For example, "-12n" gives lastSymbol = 3, ToCountQuest reads "12", and the
+					// run marker is "n". Digits are taken as value[i] - 48, so any non-digit
+					// character would produce a wrong count rather than an error.
+					int count = this.ToCountQuest(array[j], lastSymbol);
+					this.SetStateIntervalQuest(array[j][lastSymbol], num5, num5 + count);
+					// The count - 1 is added here because num5++ at the bottom of the loop
+					// supplies the last step of the run.
+					num5 += count - 1;
+					break;
+				}
+				case 'f':
+					this.Task_loc1[num5].SetStateQuest = true;
+					this.lastFinishQuestFromSave = num5;
+					break;
+				case 'r':
+					this.Task_loc1[num5].SetFinish = true;
+					flag2 = true;
+					break;
+				case 's':
+					flag2 = true;
+					flag3 = true;
+					break;
+				case 'n':
+					break;
+				// Any token not recognised as a marker is treated as accepted progress: a
+				// "#"-separated list of condition counts, one per condition, each ending with "#".
+				default:
+					flag2 = true;
+					flag = true;
+					break;
+				}
+				if (flag2)
+				{
+					this.Task_loc1[num5].GetStart = true;
+					this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + num5, this.Task_loc1[num5].GetNameTask, flag3);
+					this.startOneQuestFromSave = true;
+					if (flag)
+					{
+						this.Task_loc1[num5].AcceptQuest = true;
+						string[] array2 = array[j].Split(new char[]
+						{
+							'#'
+						});
+						if (array2 != null)
+						{
+							int num6 = array2.Length - 1;
+							// The last element after splitting on "#" is the empty tail, so only
+							// the first Length - 1 entries are condition counts.
+							// countCurrentAction clamps each value to countFormalAction.
+							for (int k = 0; k < num6; k++)
+							{
+								int num7 = myTools.IntParseControl(array2[k]);
+								this.Task_loc1[num5].ListCondition[k].countCurrentAction = num7;
+							}
+						}
+					}
+				}
+				num5++;
+			}
+			// This runs only when the save has no started quest and at least one finished one. It
+			// then starts the quest that follows the last finished one. lastFinishQuestFromSave +
+			// 1 is indexed before CorrectIndex is checked, so the finished quest must not be the
+			// final element.
+			if (!this.startOneQuestFromSave && this.lastFinishQuestFromSave > -1 && this.Task_loc1[this.lastFinishQuestFromSave + 1].myRunTask != EditorJobs.typeRunCurrentTask.FirstTask)
+			{
+				int num8 = this.lastFinishQuestFromSave + 1;
+				if (this.CorrectIndex(num8))
+				{
+					// This skips auto-starting the first quest of a newly unlocked location while
+					// the player is not inside the last location.
+					bool flag4 = !Player.InputLastLocation && Player.lastLocationGameFinish > 1 && num8 == this.indexLastQuest[Player.lastLocationGameFinish - 2] + 1;
+					if (!flag4 && !this.Task_loc1[num8].GetStart)
+					{
+						this.AddTaskToGame(num8, 0.25f, this.Task_loc1[num8].maxTaskForDominant);
+					}
+				}
+			}
+			// In location 1, quest 0 is handled by ControlFirstQuestInspectMans, so the
+			// side-effect replay below starts from index 1.
+			if (num == 0)
+			{
+				this.ControlFirstQuestInspectMans();
+				num3 = 1;
+				if (this.Task_loc1[0].Done)
+				{
+					this.myIconSystem.StateIconShow(EditorJobs.idQuest + 0, "Done", true);
+				}
+			}
+			// Re-applies the per-quest side effects (panels, car resources, training) for quests
+			// that are accepted but not yet finished. Icons are marked "Done" for quests that are
+			// finished but whose reward has not been confirmed.
+			for (int l = num3; l < num2; l++)
+			{
+				if (this.Task_loc1[l].CorrectAccept)
+				{
+					int indexTask = this.Task_loc1[l].indexTask;
+					this.LoadDataControlQuest(l, indexTask);
+				}
+				else if (this.Task_loc1[l].Done)
+				{
+					this.myIconSystem.StateIconShow(EditorJobs.idQuest + l, "Done", true);
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Saves the repeatable quests that sit after myGameIDs.startIndexRepeatTask. There is one
+	/// comma-terminated slot per quest, in order, and "n" and "f" are written as empty slots. The
+	/// result is empty if no repeat quest holds a state worth saving.
+	/// </summary>
+	public string GetSaveRepeatQuest
+	{
+		get
+		{
+			string text = string.Empty;
+			string text2 = string.Empty;
+			bool flag = false;
+			if (this.Task_loc1 != null)
+			{
+				int startIndexRepeatTask = myGameIDs.startIndexRepeatTask;
+				int num = myGameIDs.countRepeatQuest + myGameIDs.startIndexRepeatTask;
+				// count - 1 is passed because _atLeastOneStartingQuest adds 1 to its upper bound.
+				bool flag2 = this._atLeastOneStartingQuest(myGameIDs.startIndexRepeatTask, myGameIDs.countRepeatQuest - 1);
+				if (flag2)
+				{
+					for (int i = startIndexRepeatTask; i < num; i++)
+					{
+						text2 = this.Task_loc1[i].InfoSaveQuest;
+						if (!text2.Equals(EditorJobs.idS) && !text2.Equals(EditorJobs.idCF))
+						{
+							flag = true;
+						}
+						else
+						{
+							text2 = string.Empty;
+						}
+						text = text + text2 + EditorJobs.saveSplit;
+					}
+				}
+			}
+			return flag ? text : string.Empty;
+		}
+	}
+	
+	/// <summary>
+	/// The reverse of GetSaveRepeatQuest. The slot position i maps to quest startIndexRepeatTask +
+	/// i, and empty slots are left untouched. Any other non-"r", non-"s" text is read as condition
+	/// counts.
+	/// </summary>
+	public string SetSaveRepeatQuest
+	{
+		set
+		{
+			if (string.IsNullOrEmpty(value))
+			{
+				return;
+			}
+			string[] array = value.Split(new char[]
+			{
+				','
+			});
+			if (this.Task_loc1 == null || array == null)
+			{
+				return;
+			}
+			int num = myGameIDs.startIndexRepeatTask;
+			int num2 = array.Length - 1;
+			int num3 = 0;
+			string text = string.Empty;
+			bool flag = false;
+			bool flag2 = false;
+			bool flag3 = false;
+			bool flag4 = false;
+			for (int i = 0; i < num2; i++)
+			{
+				text = array[i];
+				if (!string.IsNullOrEmpty(text))
+				{
+					num3 = i + num;
+					flag = false;
+					flag2 = false;
+					flag3 = false;
+					flag4 = false;
+					if (text == EditorJobs.idF)
+					{
+						this.Task_loc1[num3].SetFinish = true;
+						flag2 = true;
+						flag4 = true;
+					}
+					else if (text == EditorJobs.idAc)
+					{
+						this.Task_loc1[num3].GetStart = true;
+						flag2 = true;
+						flag3 = true;
+					}
+					else
+					{
+						flag2 = true;
+						this.Task_loc1[num3].GetStart = true;
+						this.Task_loc1[num3].AcceptQuest = true;
+						flag = true;
+					}
+					if (flag2)
+					{
+						this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + num3, this.Task_loc1[num3].GetNameTask, flag3);
+						if (flag)
+						{
+							string[] array2 = array[i].Split(new char[]
+							{
+								'#'
+							});
+							if (array2 != null)
+							{
+								int num4 = array2.Length - 1;
+								for (int j = 0; j < num4; j++)
+								{
+									int num5 = myTools.IntParseControl(array2[j]);
+									this.Task_loc1[num3].ListCondition[j].countCurrentAction = num5;
+								}
+							}
+						}
+						if (flag4)
+						{
+							this.myIconSystem.StateIconShow(EditorJobs.idQuest + num3, "Done", true);
+						}
+					}
+				}
+			}
+		}
+	}
+	
+	public void UpIconSystem()
+	{
+		if (this.myIconSystem != null)
+		{
+			this.myIconSystem.UpPanelIcon();
+		}
+	}
+	
+	public void DownIconSystem()
+	{
+		if (this.myIconSystem != null)
+		{
+			this.myIconSystem.DownPanelIcon();
+		}
+	}
+	
+	public void DestroyIconTask(int IndexTask)
+	{
+		this.myIconSystem.DeleteTaskIcon("Ts_" + IndexTask);
+	}
+	
+	public void InitCrit()
+	{
+		base.StartCoroutine(this.InstanceEnemyToShowPlace(7));
+	}
+	
+	/// <summary>
+	/// Obelisks register in order and receive slots 0 to 2. Registering a fourth one clears the
+	/// table and starts again at 0.
+	/// </summary>
+	public static int infoObelisk(IdQuestControl Value)
+	{
+		if (EditorJobs.curIndexObl == EditorJobs.arInfoObel.Length)
+		{
+			EditorJobs.curIndexObl = 0;
+			EditorJobs.arInfoObel = new IdQuestControl[3];
+		}
+		EditorJobs.arInfoObel[EditorJobs.curIndexObl] = Value;
+		EditorJobs.curIndexObl++;
+		return EditorJobs.curIndexObl - 1;
+	}
+	
+	/// <summary>
+	/// Values outside the slots registered so far are ignored.
+	/// </summary>
+	private int activeObelisk
+	{
+		set
+		{
+			if (value > -1 && value < EditorJobs.curIndexObl)
+			{
+				EditorJobs.arInfoObel[value].Active();
+			}
+		}
+	}
+	
+	[UnityEngine.ContextMenu("Запустить симуляцию последней миниигры")]
+	public void lastSimultaeMiniGame()
+	{
+		if (Player.currentLocation != 4 || UnityEngine.GameObject.Find("Helicopter_Evil(Clone)"))
+		{
+			return;
+		}
+		(UnityEngine.Object.Instantiate(Init.GetEffects(26)) as UnityEngine.Transform).position = new UnityEngine.Vector3(1002.6f, 0f, 708.7f);
+		this.Task_loc1[this.tableIdentifier[121].numberQuest].SetStateQuest = true;
+		ControlWindow.StartingShowStore(29);
+		(UnityEngine.Object.Instantiate(Init.GetEffects(27)) as UnityEngine.Transform).FindChild("Baloon").position = new UnityEngine.Vector3(992.96f, 2.5f, 684.33f);
+	}
+
+	/// <summary>
+	/// The last instance to start becomes EditorJobs.use. The repeat quests are everything from
+	/// startIndexRepeatTask to the end of Task_loc1.
+	/// </summary>
+	void Start()
+	{
+		if (EditorJobs.use)
+		{
+			UnityEngine.Debug.Log("Не может быть несколько компонентов с EditorJobs.Надо проверить уникальность объекта");
+		}
+		EditorJobs.use = this;
+		this.CountAllTask = this.Task_loc1.Length;
+		myGameIDs.countRepeatQuest = this.CountAllTask - myGameIDs.startIndexRepeatTask;
+		this.CorrectDataTaskInfo = (this.LinkWindow != null && this.LinkFinish != null && this.myIconSystem != null && this.Task_loc1 != null);
+		if (!this.CorrectDataTaskInfo)
+		{
+			UnityEngine.Debug.LogError("Проблема с инициализируемыми данными");
+		}
+	}
+	
+	public static void ClearPanelIcon()
+	{
+		EditorJobs.use.myIconSystem.ClearPanel();
+		EditorJobs.use.LastShowWindowTask = 0;
+	}
+	
+	public static int RunQuest
+	{
+		set
+		{
+			EditorJobs.use._RunQuest(value);
+		}
+	}
+	
+	private void _RunQuest(int numer)
+	{
+		if (this.CorrectIndex(numer) && !this.GetState(StateTask.Start, numer))
+		{
+			this.AddTaskToGame(numer, 0f, (this.Task_loc1[numer].maxTaskForDominant > 0) ? this.Task_loc1[numer].maxTaskForDominant : 0);
+		}
+	}
+
+	[System.Serializable]
+	public class myTasksGame
+	{
+		public string nameTask;
+		public int indexTask;
+		[UnityEngine.HideInInspector]
+		public int maxTaskForDominant;
+		public bool GetStart;
+		public bool AcceptQuest;
+		public bool AcceptFinish;
+		public bool GetFinish;
+		public bool InfoMine;
+		[UnityEngine.HideInInspector]
+		public int indexDominant = -1;
+		
+		public EditorJobs.typeRunCurrentTask myRunTask = EditorJobs.typeRunCurrentTask.Following;
+		[UnityEngine.HideInInspector]
+		public float timeDelayStart;
+		[UnityEngine.HideInInspector]
+		public int countCondition;
+		public int indXMLDescp;
+		public int indXMLTitle;
+		public int indXMLFinishMessage;
+		public string DescriptionTask;
+		[UnityEngine.SerializeField]
+		private string nameIconTask;
+		public string TitleTask;
+		
+		[UnityEngine.HideInInspector]
+		public int NextIndexStore = -1;
+		[UnityEngine.HideInInspector]
+		public int ShowTraining = -1;
+		public string FinishMessage = string.Empty;
+		public bool TrueMessageFinish;
+		public bool KeyTask;
+		public bool standartFinMes;
+		public int UpdateShopIndex = -1;
+		public EditorJobs.myTaskCondition[] ListCondition;
+		public RequiredDescription[] ListFinishAwards;
+		public int CountFinishAwards;
+		
+		public bool QuestRepeat
+		{
+			get
+			{
+				return this.myRunTask == EditorJobs.typeRunCurrentTask.Repeat;
+			}
+		}
+		
+		/// <summary>
+		/// Repeat quests go back to not started with zero progress after their reward is confirmed,
+		/// so they can be offered again.
+		/// </summary>
+		public void FixRepeatQuest()
+		{
+			if (!this.QuestRepeat)
+			{
+				return;
+			}
+			for (int i = 0; i < this.countCondition; i++)
+			{
+				this.ListCondition[i].countCurrentAction = 0;
+			}
+			this.SetStateQuest = false;
+		}
+		
+		public bool CorrectFinish
+		{
+			get
+			{
+				for (int i = 0; i < this.countCondition; i++)
+				{
+					if (!this.ListCondition[i].GetCorrect)
+					{
+						return false;
+					}
+				}
+				return true;
+			}
+		}
+
+		public bool Done
+		{
+			get
+			{
+				return this.GetFinish && !this.AcceptFinish;
+			}
+		}
+		
+		public bool SetFinish
+		{
+			set
+			{
+				this.GetStart = value;
+				this.AcceptQuest = value;
+				this.GetFinish = value;
+			}
+		}
+		
+		public bool SetAccept
+		{
+			set
+			{
+				this.GetStart = value;
+				this.AcceptQuest = value;
+			}
+		}
+		
+		public void ResetQuest()
+		{
+			if (!this.GetStart)
+			{
+				return;
+			}
+			this.SetStateQuest = false;
+			for (int i = 0; i < this.countCondition; i++)
+			{
+				this.ListCondition[i].countCurrentAction = 0;
+			}
+		}
+		
+		public bool SetStateQuest
+		{
+			set
+			{
+				this.GetStart = value;
+				this.AcceptQuest = value;
+				this.AcceptFinish = value;
+				this.GetFinish = value;
+			}
+		}
+		
+		public bool CorrectAccept
+		{
+			get
+			{
+				return this.AcceptQuest && !this.GetFinish;
+			}
+		}
+		
+		public bool CurrentInfoMine
+		{
+			get
+			{
+				return this.InfoMine && this.GetStart && !this.GetFinish;
+			}
+		}
+		
+		/// <summary>
+		/// The save token. "f" means the reward has been confirmed, "n" means not started, "r"
+		/// means finished, and "s" means started but not accepted. Otherwise the token is the
+		/// condition counts, each followed by "#", and is empty when the quest has no conditions.
+		/// </summary>
+		public string InfoSaveQuest
+		{
+			get
+			{
+				string text = string.Empty;
+				if (this.AcceptFinish)
+				{
+					return EditorJobs.idCF;
+				}
+				if (!this.GetStart)
+				{
+					return EditorJobs.idS;
+				}
+				if (this.GetFinish)
+				{
+					return EditorJobs.idF;
+				}
+				if (!this.AcceptQuest)
+				{
+					return EditorJobs.idAc;
+				}
+				for (int i = 0; i < this.countCondition; i++)
+				{
+					text = text + this.ListCondition[i].countCurrentAction + EditorJobs.splitCond;
+				}
+				return text;
+			}
+		}
+		
+		public string strTitle
+		{
+			get
+			{
+				return LangXML.Label(this.indXMLTitle);
+			}
+		}
+		
+		public string strDescription
+		{
+			get
+			{
+				return LangXML.Label(this.indXMLDescp);
+			}
+		}
+		
+		public string strFinishDescription
+		{
+			get
+			{
+				return LangXML.Label(this.indXMLFinishMessage);
+			}
+		}
+		
+		public string GetNameTask
+		{
+			get
+			{
+				return this.nameIconTask;
+			}
+		}
+		
+	}
+	
+	[System.Serializable]
+	private class MappingIdentifierQuest
+	{
+		public MappingIdentifierQuest(int number, int identifier, string title)
+		{
+			this.numberQuest = number;
+			this.currentIdentifier = identifier;
+			this.Ids = identifier.ToString() + "_Identifier";
+			this.TitleQuest = title;
+		}
+		
+		public int numberQuest;
+		[UnityEngine.HideInInspector]
+		public int currentIdentifier;
+		[UnityEngine.HideInInspector]
+		public string Ids = string.Empty;
+		public string TitleQuest = string.Empty;
+	}
+	
+	public enum typeRunCurrentTask
+	{
+		Recessiv,
+		Following,
+		Dominanta,
+		FirstTask,
+		Repeat
+	}
+	
+	public enum typeCondition
+	{
+		None,
+		CounterObject,
+		InstanceObject,
+		InputButton,
+		CounterResources,
+		PerformAction
+	}
+	public enum typeFinishAwards
+	{
+		None,
+		Experience,
+		Money,
+		Resources,
+		Other
+	}
+	[System.Serializable]
+	public class StructActiveComponent
+	{
+		public StructActiveComponent(int indexTaskCorrect, string nameTask, UnityEngine.Collider addToSystem)
+		{
+			this.nameStruct = nameTask;
+			this.IndexTask = indexTaskCorrect;
+			this.AddColToStruct = addToSystem;
+		}
+		public int QuestControl
+		{
+			get
+			{
+				return this.IndexTask;
+			}
+			set
+			{
+				this.IndexTask = value;
+			}
+		}
+		/// <summary>
+		/// Enabling the colliders also clears the entry and sets QuestControl to -1, so it cannot
+		/// fire again for another quest.
+		/// </summary>
+		public void StateChange(bool flagState)
+		{
+			for (int i = 0; i < this.Count; i++)
+			{
+				if (this.myActive[i])
+				{
+					this.myActive[i].enabled = flagState;
+				}
+			}
+			if (flagState)
+			{
+				this.Clear();
+			}
+		}
+		private void Clear()
+		{
+			this.myActive = null;
+			this.Count = 0;
+			this.IndexTask = -1;
+			this.nameStruct += " Starting";
+		}
+		/// <summary>
+		/// Each assignment appends one collider. The name suggests a setter, but it never replaces
+		/// the existing list.
+		/// </summary>
+		public UnityEngine.Collider AddColToStruct
+		{
+			set
+			{
+				int num = (this.myActive != null) ? this.Count : 0;
+				this.Count++;
+				System.Array.Resize<UnityEngine.Collider>(ref this.myActive, this.Count);
+				this.myActive[num] = value;
+			}
+		}
+		[UnityEngine.SerializeField]
+		private string nameStruct;
+		[UnityEngine.SerializeField]
+		private UnityEngine.Collider[] myActive;
+		[UnityEngine.SerializeField]
+		private int IndexTask;
+		private int Count = 0;
+	}
+}
