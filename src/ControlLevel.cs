@@ -184,6 +184,9 @@ public class ControlLevel : MonoBehaviour{
 			if(!string.IsNullOrEmpty(textAssetData)) {
 				SaveLoad.Data(ModeInfo.Load);
 				LoadInfo(textAssetData,ref myLevelInfo);
+				int savePop=Player.CountManGame;
+				InstantMansGame(savePop);
+				Player.CountManGame=savePop;
 				InstanceCurrentLocation(lastGameLocation,myLevelInfo);
 			}else{isSumCache=false;}
 		}

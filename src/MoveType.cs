@@ -1,0 +1,4 @@
+public enum MoveType {
+	// Reaches the target after the given number of seconds.
+	Time
+}

@@ -1,0 +1,4 @@
+public enum TypeIcon {
+	Sale,
+	Effects
+}
