@@ -57,7 +57,6 @@ namespace PreviewLabs {
 			StringBuilder text = new StringBuilder();
 			foreach(KeyValuePair<string, object> pair in Keys)
 				text.Append((pair.Value is int) ? "i\t" : "s\t").Append(Escape(pair.Key)).Append('\t').Append(Escape(pair.Value.ToString())).Append('\n');
-			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(FilePath, text.ToString());
 		}
 
