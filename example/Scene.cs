@@ -202,6 +202,10 @@ public class Scene {
 		Set(s.control, "panelMainMenu", Go("MainMenu", gui));
 		Set(s.control, "labelSoundValue", Labels(gui, "SoundValue", 2));
 
+		foreach(GameObject panel in new GameObject[] { salePanel, infoPanel, GameObject.Find("PanelProduction"), GameObject.Find("PanelMap"), GameObject.Find("FullScreen") })
+			panel.SetActiveRecursively(false);
+		foreach(GameObject panel in s.panels)
+			panel.SetActiveRecursively(false);
 		Host.Frame(1 / 30f);
 		return s;
 	}
