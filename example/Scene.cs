@@ -20,6 +20,8 @@ public class Scene {
 
 	public const int countQuests = 123;
 
+	static System.Collections.Generic.List<GameObject> assets = new System.Collections.Generic.List<GameObject>();
+
 	/// <summary>
 	/// A new scene whose saves live in dataPath, with the given quest table and the seven layout
 	/// texts (four start, three finish), or blank placeholders; its first frame has run, so every
@@ -41,7 +43,7 @@ public class Scene {
 		Init init = Add<Init>("Init");
 		Transform[] effects = new Transform[28];
 		for(int i = 0; i < effects.Length; i++)
-			effects[i] = Prefab("Effect_" + i, "Untagged").transform;
+			effects[i] = Prefab((i == 26) ? "Helicopter_Evil" : "Effect_" + i, "Untagged").transform;
 		Set(effects[26].gameObject.AddComponent<CopterEvil>(), "shootingEffect", Go("Shooting", effects[26].gameObject));
 		Go("Baloon", effects[27].gameObject);
 		Mesh[] meshes = new Mesh[8];
@@ -202,10 +204,14 @@ public class Scene {
 		Set(s.control, "panelMainMenu", Go("MainMenu", gui));
 		Set(s.control, "labelSoundValue", Labels(gui, "SoundValue", 2));
 
-		foreach(GameObject panel in new GameObject[] { salePanel, infoPanel, GameObject.Find("PanelProduction"), GameObject.Find("PanelMap"), GameObject.Find("FullScreen") })
+		foreach(GameObject panel in new GameObject[] { salePanel, infoPanel, GameObject.Find("PanelProduction"), GameObject.Find("PanelMap"), GameObject.Find("FullScreen"),
+			s.message.gameObject, GameObject.Find("EffectTaskFinish") })
 			panel.SetActiveRecursively(false);
 		foreach(GameObject panel in s.panels)
 			panel.SetActiveRecursively(false);
+		foreach(GameObject prefab in assets)
+			Host.Asset(prefab);
+		assets.Clear();
 		Host.Frame(1 / 30f);
 		return s;
 	}
@@ -264,7 +270,8 @@ public class Scene {
 	static GameObject Prefab(string name, string tag) {
 		GameObject prefab = new GameObject(name);
 		prefab.tag = tag;
-		return Host.Asset(prefab);
+		assets.Add(prefab);
+		return prefab;
 	}
 
 	static UILabel[] Labels(GameObject parent, string name, int count) {

@@ -497,6 +497,7 @@ public class ControlLevel : MonoBehaviour{
 
 	public static void InstantMansGame(int count){
 		countMan=count;
+		currentMan=0;
 		startingMans=new ScrMan[count];
 		int correctLocationNumber=Player.lastLocationInputGame-1;
 		for(int i=0;i<count;i++){

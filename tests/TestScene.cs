@@ -22,8 +22,15 @@ public static class TestScene {
 		CopterEvil.stateMyShooting = CopterEvil.startAttacsBaloon = false;
 		Player.currentPlayer.SetData = string.Empty;
 		Player.lastFinishLocRes = -1;
+		Player.currentLocation = 1;
+		Init.currentMeshCar = Init.sumControlHelpsMan = 0;
+		Car.enableVehicle = TrainingGamePlay.showBlocked = false;
+		ControlTouch.startShowTraining = -1;
+		ControlTouch.myWindow = TypeWindowCurrent.None;
 		Player.optionsSoundValue = 1;
-		Player.EfFood = false;
+		Player.EfFood = Player.isChangeQuest = Player.isChangeRes = false;
+		StaticMethods.EfSpeed(false);
+		StaticMethods.EfFishSoup(false);
 		string folder = Path.Combine(Path.GetTempPath(), "island-tests", Guid.NewGuid().ToString("N"));
 		return Scene.Build(folder, quests, layouts);
 	}
