@@ -22,12 +22,7 @@ public class ControlKitchen : MonoBehaviour {
 	/// </summary>
 	public string GetStateKitchen {
 		get {
-			string result = string.Empty;
-			
-			for(int i = 0; i < stateRecipes.Length; i++)
-				result += (i > 0) ? ("," + stateRecipes[i]) : stateRecipes[i].ToString();
-			
-			return result;
+			return string.Join(",", stateRecipes);
 		}
 	}
 	

@@ -53,12 +53,7 @@ public class ControlShop : MonoBehaviour {
 	/// </summary>
 	public string GetCurrentSell {
 		get {
-			string result = string.Empty;
-			
-			for(int i = 0; i < countBuy.Length; i++)
-				result += (i > 0) ? ("," + countBuy[i]) : countBuy[i].ToString();
-			
-			return result;
+			return string.Join(",", countBuy);
 		}
 	}
 	

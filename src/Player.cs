@@ -112,20 +112,11 @@ public static class Player {
 	/// </summary>
 	public static string CountsText {
 		get {
-			return TextCounts(counts);
+			return string.Join(",", counts);
 		}
 		set {
 			ReadCounts(value, counts);
 		}
-	}
-	
-	static string TextCounts(int[] c) {
-		string result = string.Empty;
-		
-		for(int i = 0; i < c.Length; i++)
-			result += (i > 0) ? ("," + c[i]) : c[i].ToString();
-		
-		return result;
 	}
 	
 	static void ReadCounts(string text, int[] c) {
@@ -187,7 +178,7 @@ public static class Player {
 	/// </summary>
 	public static void SaveLocationFinishResources(int island, bool fromCurrent) {
 		string[] parts = FinishParts;
-		parts[island - 1] = TextCounts(fromCurrent ? counts : countsVisit);
+		parts[island - 1] = string.Join(",", fromCurrent ? counts : countsVisit);
 		PreviewLabs.PlayerPrefs.SetString(SaveLoad.InfoResourcesFinishLoc, string.Join(";", parts));
 	}
 	

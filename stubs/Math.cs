@@ -9,18 +9,7 @@ namespace UnityEngine {
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public Vector3(float x, float y) : this(x, y, 0) { }
-
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-
-		public static Vector3 Lerp(Vector3 from, Vector3 to, float t) {
-			t = Mathf.Clamp01(t);
-			return from + (to - from) * t;
-		}
-
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -69,14 +58,9 @@ namespace UnityEngine {
 		/// </summary>
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static float Log(float f, float p) { return (float)Math.Log(f, p); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Abs(float f) { return Math.Abs(f); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Clamp(float value, float min, float max) { return (value < min) ? min : (value > max) ? max : value; }
-		public static int Clamp(int value, int min, int max) { return (value < min) ? min : (value > max) ? max : value; }
 		public static float Clamp01(float value) { return Clamp(value, 0, 1); }
 		public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp01(t); }
 
