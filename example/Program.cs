@@ -7,6 +7,7 @@ using UnityEngine;
 public static class Program {
 	public static void Main() {
 		Scene scene = Scene.Build(Path.Combine(AppContext.BaseDirectory, "data"));
+		bool continued = Player.LoadSavedData;
 		scene.control.PlayGame();
 		Host.Run(5);
 		Host.Quit();
@@ -16,7 +17,7 @@ public static class Program {
 			if(quest.GetStart && !quest.AcceptFinish)
 				running++;
 		bool saved = PreviewLabs.PlayerPrefs.HasKey(SaveLoad.IDCurrentSave) && File.Exists(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
-		Console.WriteLine("island " + Player.currentLocation + ", quests running " + running + ", money " + Player.Money +
+		Console.WriteLine((continued ? "saved game continued" : "new game") + ": island " + Player.currentLocation + ", quests running " + running + ", money " + Player.Money +
 			", food " + Player.Food + ", workers " + StaticValues.lstScrMans.Count + ", save written " + (saved ? "yes" : "no"));
 	}
 }
