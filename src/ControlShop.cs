@@ -62,7 +62,7 @@ public class ControlShop : MonoBehaviour {
 			string[] counts = value.Split(',');
 			
 			for(int i = 0; i < countBuy.Length; i++)
-				countBuy[i] = (i < counts.Length) ? myTools.IntParseControl(counts[i]) : 0;
+				countBuy[i] = myTools.IntParseControl(counts, i);
 		}
 	}
 	

@@ -26,19 +26,16 @@ public class InfoPlayer {
 		set {
 			string[] fields = value.Split(',');
 			
-			Player.Money = Field(fields, 0);
-			Player.Food = Field(fields, 1);
-			Player.Gold = Field(fields, 2);
-			Player.Level = Field(fields, 3);
-			Player.Practice = Field(fields, 4);
-			Player.HousingSpace = Field(fields, 5);
-			Player.CountManGame = Field(fields, 6);
-			Player.CountAllAction = Field(fields, 7);
+			Player.Money = myTools.IntParseControl(fields, 0);
+			Player.Food = myTools.IntParseControl(fields, 1);
+			Player.Gold = myTools.IntParseControl(fields, 2);
+			Player.Level = myTools.IntParseControl(fields, 3);
+			Player.Practice = myTools.IntParseControl(fields, 4);
+			Player.HousingSpace = myTools.IntParseControl(fields, 5);
+			Player.CountManGame = myTools.IntParseControl(fields, 6);
+			Player.CountAllAction = myTools.IntParseControl(fields, 7);
 			Player.CountsText = (fields.Length > 8) ? string.Join(",", fields, 8, fields.Length - 8) : string.Empty;
 		}
 	}
 	
-	static int Field(string[] fields, int i) {
-		return (i < fields.Length) ? myTools.IntParseControl(fields[i]) : 0;
-	}
 }

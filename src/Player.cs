@@ -123,7 +123,7 @@ public static class Player {
 		string[] parts = text.Split(',');
 		
 		for(int i = 0; i < c.Length; i++)
-			c[i] = (i < parts.Length) ? myTools.IntParseControl(parts[i]) : 0;
+			c[i] = myTools.IntParseControl(parts, i);
 	}
 	
 	/// <summary>

@@ -26,12 +26,12 @@ public static class RepeatQuest {
 		set {
 			string[] fields = value.Split(',');
 			
-			Player.awPioneer = Field(fields, 0);
-			Player.awRescuer = Field(fields, 1);
-			Player.awHealer = Field(fields, 2);
-			Player.awWinner = Field(fields, 3);
-			Player.awTraveler = Field(fields, 4);
-			countFinishQuest = Field(fields, 5);
+			Player.awPioneer = myTools.IntParseControl(fields, 0);
+			Player.awRescuer = myTools.IntParseControl(fields, 1);
+			Player.awHealer = myTools.IntParseControl(fields, 2);
+			Player.awWinner = myTools.IntParseControl(fields, 3);
+			Player.awTraveler = myTools.IntParseControl(fields, 4);
+			countFinishQuest = myTools.IntParseControl(fields, 5);
 		}
 	}
 	
@@ -39,7 +39,4 @@ public static class RepeatQuest {
 		SetAdditionalDataPlayer = string.Empty;
 	}
 	
-	static int Field(string[] fields, int i) {
-		return (i < fields.Length) ? myTools.IntParseControl(fields[i]) : 0;
-	}
 }

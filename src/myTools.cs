@@ -15,6 +15,13 @@ public static class myTools {
 	}
 	
 	/// <summary>
+	/// Field i of a record, 0 when the record lacks it or it is no number.
+	/// </summary>
+	public static int IntParseControl(string[] fields, int i) {
+		return (i < fields.Length) ? IntParseControl(fields[i]) : 0;
+	}
+	
+	/// <summary>
 	/// The number made of the entry's digits; other characters are skipped.
 	/// </summary>
 	public static int ValueParseFast(string text) {
