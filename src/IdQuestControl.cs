@@ -10,23 +10,10 @@ public class IdQuestControl : MonoBehaviour {
 	[SerializeField]
 	private GameObject activeObject;
 	
-	int slot = -1;
 	bool isActive;
 	
-	public int Slot {
-		get {
-			return slot;
-		}
-	}
-	
-	public bool IsActive {
-		get {
-			return isActive;
-		}
-	}
-	
 	void Start() {
-		slot = EditorJobs.infoObelisk(this);
+		EditorJobs.infoObelisk(this);
 	}
 	
 	public void Active() {
