@@ -81,6 +81,7 @@ public class Control : MonoBehaviour {
 		Player.currentPlayer.lastname = Player.Name;
 		Player.SaveStartInfo();
 		controlLevel.InstantLastInGameLocation();
+		SoundManager.PlayMusik = msTrack.GameAmbient;
 	}
 	
 	/// <summary>

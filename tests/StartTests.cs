@@ -16,6 +16,11 @@ public class StartTests {
 		Assert.Equal(1, Player.currentLocation);
 		Assert.Equal(50, Player.Food);
 		Assert.Single(StaticValues.lstScrMans);
+		AudioSource musik = GameObject.Find("Musik").GetComponent<AudioSource>(), ambient = GameObject.Find("Ambient").GetComponent<AudioSource>();
+		Assert.True(musik.isPlaying);
+		Assert.StartsWith("Game_", musik.clip.name);
+		Assert.True(ambient.isPlaying);
+		Assert.Equal("Ambient_0", ambient.clip.name);
 		Host.Quit();
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
 
