@@ -72,7 +72,7 @@ public class Scene {
 		}
 
 		ControlStorage storage = Add<ControlStorage>("Storage");
-		Set(storage, "countSlots", Labels(storage.gameObject, "Count", 22));
+		Set(storage, "countSlots", Array.ConvertAll(Slots(storage.gameObject, 22), slot => slot.gameObject.AddComponent<UILabel>()));
 		Set(storage, "extendedPanel", Go("Extended", storage.gameObject));
 
 		ControlShop shop = Add<ControlShop>("Shop");
@@ -165,11 +165,11 @@ public class Scene {
 		Set(s.sales, "Description", Add<UILabel>("Description", salePanel));
 
 		s.subInformation = Add<SubInformation>("SubInformation");
-		GameObject infoPanel = Go("InfoPanel", s.subInformation.gameObject);
+		GameObject infoPanel = Go("InfoPanel", s.subInformation.gameObject), mainPanel = Go("Main", infoPanel);
 		object panelInfo = Activator.CreateInstance(typeof(SubInformation).GetNestedType("mySubInformPanel", BindingFlags.NonPublic), true);
-		Set(panelInfo, "TitleProcess", Add<UILabel>("Title", infoPanel));
-		Set(panelInfo, "MainPanel", infoPanel);
-		Set(panelInfo, "Costs", Products(infoPanel, "Cost", 3));
+		Set(panelInfo, "TitleProcess", Add<UILabel>("Title", mainPanel));
+		Set(panelInfo, "MainPanel", mainPanel);
+		Set(panelInfo, "Costs", Products(mainPanel, "Cost", 3));
 		GameObject awardsPanel = Go("Awards", infoPanel);
 		Set(panelInfo, "AwardsPanel", awardsPanel);
 		Set(panelInfo, "Awards", Products(awardsPanel, "Award", 2));

@@ -301,6 +301,7 @@ public class ControlLevel : MonoBehaviour{
 		_MatrixCell.SetLocationData=value;
 		if(startingMode==0){
 			InstanceCurrentLocation(value,myDataInstanceLocation[value-1].myLocationInfo);
+			use.DisableButtons=false;
 		}else if(startingMode==1){
 			Player.LoadLocationFinishResources(value);
 			// myDataFinishLocation holds only three entries, so mode 1 is valid only for islands 1

@@ -7,10 +7,10 @@ public class InitializeSubInformation {
 	public RequiredDescription[] CostsInfo;
 	public RequiredDescription[] AwardsInfo;
 	
-	// The request has something to show: at least one cost or award.
+	// The request has something to show: at least one cost.
 	public bool Correct {
 		get {
-			return (CostsInfo != null && CostsInfo.Length > 0) || (AwardsInfo != null && AwardsInfo.Length > 0);
+			return CostsInfo != null && CostsInfo.Length > 0;
 		}
 	}
 }

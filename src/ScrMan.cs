@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A worker. bAutoControl: it works on its own, and ControlLevel.GetMan hands such a worker out
-/// first. efSpeed and efFishSoup: the tea speed and fish soup effects are on for it.
+/// once no starting worker is left. efSpeed and efFishSoup: the tea speed and fish soup effects are on for it.
 /// </summary>
 public class ScrMan : MonoBehaviour {
 	

@@ -2,19 +2,14 @@ using UnityEngine;
 
 public static class StaticMethods {
 	
-	//Эффекты, включенные для всех рабочих (новые рабочие получают их тоже)
-	static bool speedOn = false, fishSoupOn = false;
-	
 	/// <summary>
-	/// A new worker from Init's prefab at the position; it counts in the island's workers and in
-	/// Player.CountManGame.
+	/// A new worker from Init's prefab at the position; Player.CountManGame becomes the number of
+	/// the island's workers.
 	/// </summary>
 	public static ScrMan AddMan(Vector3 position) {
 		ScrMan man = Object.Instantiate(Init.use.prefabMan, position, Quaternion.identity) as ScrMan;
-		man.efSpeed = speedOn;
-		man.efFishSoup = fishSoupOn;
 		StaticValues.lstScrMans.Add(man);
-		Player.CountManGame++;
+		Player.CountManGame = StaticValues.lstScrMans.Count;
 		return man;
 	}
 	
@@ -36,14 +31,12 @@ public static class StaticMethods {
 	}
 	
 	public static void EfSpeed(bool on) {
-		speedOn = on;
 		for(int i = 0; i < StaticValues.lstScrMans.Count; i++) {
 			StaticValues.lstScrMans[i].efSpeed = on;
 		}
 	}
 	
 	public static void EfFishSoup(bool on) {
-		fishSoupOn = on;
 		for(int i = 0; i < StaticValues.lstScrMans.Count; i++) {
 			StaticValues.lstScrMans[i].efFishSoup = on;
 		}

@@ -68,6 +68,7 @@ public class IslandTests {
 		Assert.Contains(":2,6060,", Objects());
 		Assert.DoesNotContain("5050", Objects());
 		Assert.Equal(2, StaticValues.lstScrMans.Count);
+		Assert.Equal(2, Player.CountManGame);
 
 		Travel(1);
 		Assert.Equal(1, Player.currentLocation);
@@ -79,6 +80,21 @@ public class IslandTests {
 		Assert.Equal(2, Player.currentLocation);
 		Assert.Contains(":2,6060,", Objects());
 		Assert.DoesNotContain("4040", Objects());
+		Assert.Equal(2, StaticValues.lstScrMans.Count);
+
+		Host.Quit();
+		scene = TestScene.Again(null, Layouts);
+		scene.control.PlayGame();
+		Assert.Equal(2, StaticValues.lstScrMans.Count);
+
+		// From a finished island to a new one the buttons come back.
+		Player.lastLocationGameFinish = 3;
+		Travel(1);
+		Assert.Equal(0.4f, GameObject.Find("Button_0").GetComponent<UISlicedSprite>().alpha);
+		Travel(3);
+		Assert.Equal(3, Player.currentLocation);
+		Assert.All(new[] { "Button_0", "Button_1", "Button_2", "Button_3" }, b => Assert.Equal(1, GameObject.Find(b).GetComponent<UISlicedSprite>().alpha));
+		Assert.True(GameObject.Find("Button_0").GetComponent<Collider>().enabled && GameObject.Find("Button_1").GetComponent<Collider>().enabled);
 	}
 
 	[Fact]

@@ -236,16 +236,16 @@ public class QuestTests {
 	}
 
 	[Fact]
-	public void HintArrowsPointAtGuiSceneAndCar() {
+	public void HintArrowsPointAtGuiSceneCarAndStorage() {
 		New(q => {
-			q[22] = Scene.Quest(22, "A", "B", "C");
-			for(int c = 0; c < 3; c++) {q[22].ListCondition[c].FindInfoHelpObject = new[] { 230, 307, 130 }[c];}
+			q[22] = Scene.Quest(22, "A", "B", "C", "D");
+			for(int c = 0; c < 4; c++) {q[22].ListCondition[c].FindInfoHelpObject = new[] { 230, 307, 130, 5 }[c];}
 		});
 		Transform gates = new GameObject("Gates").transform;
 		gates.position = new Vector3(5, 0, 5);
 		Accept(22);
 		Car.enableVehicle = true;
-		for(int c = 0; c < 3; c++) {
+		for(int c = 0; c < 4; c++) {
 			use.ShowWindowTask(22);
 			ShowHelpsArrow = c;
 		}
@@ -254,6 +254,8 @@ public class QuestTests {
 		Assert.Equal(new Vector3(-245, 48, -107), gui.FindChild("Arrow").localPosition);
 		Assert.Equal(new Vector3(-1.95f, 0.67f, 1.95f), gates.FindChild("Arrow").localPosition);
 		Assert.Equal(new Vector3(320, 131, 0), GameObject.Find("ArrowParent_1").transform.FindChild("Arrow").localPosition);
+		Assert.True(GameObject.Find("Panel_0").active);
+		Assert.Equal(new Vector3(372, 57, 0), GameObject.Find("ArrowParent_0").transform.FindChild("Arrow").localPosition);
 		Host.Run(0.6f);
 		Assert.Equal(gates.position, GameObject.Find("Treil(Clone)").transform.position);
 		Host.Run(5);

@@ -169,7 +169,7 @@ public class SoundSaleTests {
 
 		ScrMan worker = StaticValues.lstScrMans[0];
 		Player.EfFood = true;
-		StaticMethods.EfSpeed(true);
+		worker.efSpeed = true;
 		scene.sales.AddEffectsToGame("CookedMeat");
 		scene.sales.AddEffectsToGame("Tea");
 		scene.sales.AddEffectsToGame("Tea");
@@ -244,13 +244,14 @@ public class SoundSaleTests {
 	}
 
 	[Fact]
-	public void InfoPanelShowsTitleTwoCostsAndOneAwardAndRefusesAnEmptyRequest() {
+	public void InfoPanelShowsTitleTwoCostsAndOneAwardAndRefusesARequestWithoutCosts() {
 		Scene scene = TestScene.New();
 		SubInformation info = scene.subInformation;
-		Transform panel = info.transform.Find("InfoPanel"), awards = panel.Find("Awards");
+		Transform panel = info.transform.Find("InfoPanel").Find("Main"), awards = info.transform.Find("InfoPanel").Find("Awards");
 		info.DisablePanel();
 		info.StartEnablePanel(new InitializeSubInformation { strName = "Рубка", CostsInfo = new RequiredDescription[0] });
-		Assert.False(SubInformation.Show || panel.gameObject.active);
+		info.StartEnablePanel(new InitializeSubInformation { strName = "Другое", AwardsInfo = new RequiredDescription[] { Res(GameResources.Fish, 1) } });
+		Assert.False(SubInformation.Show || panel.gameObject.active || awards.gameObject.active);
 
 		info.StartEnablePanel(new InitializeSubInformation { strName = "Рубка",
 			CostsInfo = new RequiredDescription[] { Res(GameResources.Meat, 2), Res(GameResources.Fish, 3) },
@@ -264,10 +265,15 @@ public class SoundSaleTests {
 		Slot(awards.Find("Award_0"), "Books", "1");
 		Assert.False(awards.Find("Award_1").gameObject.active);
 
-		info.StartEnablePanel(new InitializeSubInformation { strName = "Другое", AwardsInfo = new RequiredDescription[] { Res(GameResources.Fish, 1) } });
+		info.StartEnablePanel(new InitializeSubInformation { strName = "Другое", CostsInfo = new RequiredDescription[] { Res(GameResources.Fish, 1) } });
 		Assert.Equal("Рубка", panel.Find("Title").GetComponent<UILabel>().text);
 		info.DisablePanel();
-		Assert.False(SubInformation.Show || panel.gameObject.active);
+		Assert.False(SubInformation.Show || panel.gameObject.active || awards.gameObject.active);
+
+		info.StartEnablePanel(new InitializeSubInformation { strName = "Другое", CostsInfo = new RequiredDescription[] { Res(GameResources.Fish, 1) } });
+		Assert.True(SubInformation.Show && panel.gameObject.active);
+		Slot(panel.Find("Cost_0"), "Fish", "1");
+		Assert.False(awards.gameObject.active);
 	}
 
 	[Fact]

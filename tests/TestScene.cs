@@ -29,8 +29,6 @@ public static class TestScene {
 		ControlTouch.myWindow = TypeWindowCurrent.None;
 		Player.optionsSoundValue = 1;
 		Player.EfFood = Player.isChangeQuest = Player.isChangeRes = false;
-		StaticMethods.EfSpeed(false);
-		StaticMethods.EfFishSoup(false);
 		string folder = Path.Combine(Path.GetTempPath(), "island-tests", Guid.NewGuid().ToString("N"));
 		return Scene.Build(folder, quests, layouts);
 	}
