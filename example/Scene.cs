@@ -44,7 +44,6 @@ public class Scene {
 		Transform[] effects = new Transform[28];
 		for(int i = 0; i < effects.Length; i++)
 			effects[i] = Prefab((i == 26) ? "Helicopter_Evil" : "Effect_" + i, "Untagged").transform;
-		Set(effects[26].gameObject.AddComponent<CopterEvil>(), "shootingEffect", Go("Shooting", effects[26].gameObject));
 		Go("Baloon", effects[27].gameObject);
 		Mesh[] meshes = new Mesh[8];
 		for(int i = 0; i < meshes.Length; i++)

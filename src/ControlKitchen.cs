@@ -5,7 +5,7 @@ public class ControlKitchen : MonoBehaviour {
 	public static ControlKitchen use;
 	
 	/// <summary>
-	/// The island's kitchen building, null until one registers (and again once it is destroyed).
+	/// The island's kitchen building.
 	/// </summary>
 	public static GameObject KitchenObject = null;
 	
@@ -22,16 +22,13 @@ public class ControlKitchen : MonoBehaviour {
 	/// </summary>
 	public string GetStateKitchen {
 		get {
-			return string.Join(",", stateRecipes);
+			return myTools.JoinCounts(stateRecipes);
 		}
 	}
 	
 	public string SetStateRecipe {
 		set {
-			string[] states = value.Split(',');
-			
-			for(int i = 0; i < stateRecipes.Length && i < states.Length; i++)
-				stateRecipes[i] = myTools.IntParseControl(states[i]);
+			myTools.ReadCounts(value, stateRecipes);
 		}
 	}
 }

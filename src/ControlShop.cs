@@ -53,16 +53,13 @@ public class ControlShop : MonoBehaviour {
 	/// </summary>
 	public string GetCurrentSell {
 		get {
-			return string.Join(",", countBuy);
+			return myTools.JoinCounts(countBuy);
 		}
 	}
 	
 	public string SetCurrentSell {
 		set {
-			string[] counts = value.Split(',');
-			
-			for(int i = 0; i < countBuy.Length; i++)
-				countBuy[i] = myTools.IntParseControl(counts, i);
+			myTools.ReadCounts(value, countBuy);
 		}
 	}
 	

@@ -10,14 +10,11 @@ public class IdQuestControl : MonoBehaviour {
 	[SerializeField]
 	private GameObject activeObject;
 	
-	bool isActive;
-	
 	void Start() {
 		EditorJobs.infoObelisk(this);
 	}
 	
 	public void Active() {
-		isActive = true;
 		activeObject.SetActiveRecursively(true);
 	}
 }

@@ -112,18 +112,11 @@ public static class Player {
 	/// </summary>
 	public static string CountsText {
 		get {
-			return string.Join(",", counts);
+			return myTools.JoinCounts(counts);
 		}
 		set {
-			ReadCounts(value, counts);
+			myTools.ReadCounts(value, counts);
 		}
-	}
-	
-	static void ReadCounts(string text, int[] c) {
-		string[] parts = text.Split(',');
-		
-		for(int i = 0; i < c.Length; i++)
-			c[i] = myTools.IntParseControl(parts, i);
 	}
 	
 	/// <summary>
@@ -178,7 +171,7 @@ public static class Player {
 	/// </summary>
 	public static void SaveLocationFinishResources(int island, bool fromCurrent) {
 		string[] parts = FinishParts;
-		parts[island - 1] = string.Join(",", fromCurrent ? counts : countsVisit);
+		parts[island - 1] = myTools.JoinCounts(fromCurrent ? counts : countsVisit);
 		PreviewLabs.PlayerPrefs.SetString(SaveLoad.InfoResourcesFinishLoc, string.Join(";", parts));
 	}
 	
@@ -188,7 +181,7 @@ public static class Player {
 	/// </summary>
 	public static void LoadLocationFinishResources(int island) {
 		SaveTransitResources();
-		ReadCounts(FinishParts[island - 1], countsVisit);
+		myTools.ReadCounts(FinishParts[island - 1], countsVisit);
 		lastFinishLocRes = island;
 	}
 	

@@ -5,8 +5,7 @@ public class TrainingGamePlay : MonoBehaviour {
 	public static TrainingGamePlay use;
 	
 	/// <summary>
-	/// Set while the first quest's training runs. StartShow ignores it; the other training triggers
-	/// read it.
+	/// Set when the first quest's training starts.
 	/// </summary>
 	public static bool showBlocked = false;
 	

@@ -3,7 +3,7 @@ using UnityEngine;
 public static class msWindow {
 	
 	/// <summary>
-	/// The game window is minimised; the host sets it.
+	/// The game window is minimised.
 	/// </summary>
 	public static bool isMinimazedGame = false;
 }

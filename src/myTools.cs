@@ -22,6 +22,28 @@ public static class myTools {
 	}
 	
 	/// <summary>
+	/// The counts joined by ','.
+	/// </summary>
+	public static string JoinCounts(int[] counts) {
+		string text = string.Empty;
+		
+		for(int i = 0; i < counts.Length; i++)
+			text += ((i > 0) ? "," : string.Empty) + counts[i];
+		
+		return text;
+	}
+	
+	/// <summary>
+	/// Reads counts joined by ',' into c; a missing field reads 0.
+	/// </summary>
+	public static void ReadCounts(string text, int[] c) {
+		string[] parts = text.Split(',');
+		
+		for(int i = 0; i < c.Length; i++)
+			c[i] = IntParseControl(parts, i);
+	}
+	
+	/// <summary>
 	/// The number made of the entry's digits; other characters are skipped.
 	/// </summary>
 	public static int ValueParseFast(string text) {

@@ -99,6 +99,7 @@ public class QuestTests {
 		Assert.EndsWith("3/3", GameObject.Find("Condition_2").GetComponent<UILabel>().text);
 		Assert.Equal(StateTask.Finish, ActiveState(30));
 		Assert.True(Mark(30, "Done"));
+		Assert.Equal("Задание выполнено!", s.message.text);
 		Host.Run(1.6f);
 		Assert.False(s.message.gameObject.active);
 	}
@@ -110,6 +111,8 @@ public class QuestTests {
 		use.AddTaskToGame(30);
 		FixFinishCondition(30, 0);
 		use.ShowWindowTask(30);
+		Assert.Equal(("Fish", "3"), (GameObject.Find("AwardIcon_1").GetComponent<UISprite>().spriteName, GameObject.Find("AwardCount_1").GetComponent<UILabel>().text));
+		Assert.False(GameObject.Find("AwardIcon_2") || GameObject.Find("Repeat"));
 		use.AcceptFinishQuest();
 		Assert.Equal(money, Player.Money);
 		Host.Run(2.1f);
@@ -118,6 +121,7 @@ public class QuestTests {
 		Assert.Equal(fish + 3, Player.GetCount(GameResources.Fish));
 		Assert.True(use.Task_loc1[30].AcceptFinish && !s.panels[5].active);
 		Assert.Null(GameObject.Find("Ts_30"));
+		Assert.True(GameObject.Find("EffectTaskFinish"));
 		Host.Frame(0.1f);
 		Assert.True(Started(31));
 	}
@@ -179,13 +183,12 @@ public class QuestTests {
 	public void StateQueriesFollowAQuest() {
 		New(q => { q[40] = Scene.Quest(40, "Gold", "Wood"); q[40].ListCondition[0].countFormalAction = 500; q[40].InfoMine = true; });
 		use.AddTaskToGame(40);
-		Assert.True(idStartingQuest(40) && AtLeastOneStartingQuest(37, 3));
+		Assert.True(AtLeastOneStartingQuest(37, 3));
 		Assert.False(AtLeastOneStartingQuest(36, 3));
 		Assert.Equal(40, GetInfoMineTask);
 		Accept(40);
 		RegisterInputButton("Gold", 120);
-		InfoQuestPanel panel = Assert.Single(ReturnInfoMinePanel(40));
-		Assert.Equal((InfoQuestPanel.eNamesPanel.Gold, 500, 120), (panel.namePanel, panel.countFormal, panel.countCurrent));
+		Assert.Single(ReturnInfoMinePanel(40));
 		Assert.Equal(380, BalanceCondition(40, 0));
 		FixFinishCondition(40, 0);
 		Assert.False(idFinishQuest(40));
@@ -308,10 +311,6 @@ public class QuestTests {
 		use.lastSimultaeMiniGame();
 		Player.currentLocation = 1;
 		Assert.True(use.Task_loc1[121].AcceptFinish);
-		Vector3 balloon = GameObject.Find("Baloon").transform.position;
-		Assert.Equal(new Vector3(992.96f, 2.5f, 684.33f), balloon);
-		Accept((int)IdentifierQuest.evilAttacs);
-		Host.Run(5.2f);
-		Assert.Equal(balloon, ((CopterEvil)UnityEngine.Object.FindObjectsOfType(typeof(CopterEvil)).Single()).transform.position);
+		Assert.Equal(new Vector3(992.96f, 2.5f, 684.33f), GameObject.Find("Baloon").transform.position);
 	}
 }

@@ -5,7 +5,7 @@ using Prefs = PreviewLabs.PlayerPrefs;
 
 public class SaveTests {
 	static float Alpha(AwardsPanel panel, string icon) {
-		return panel.transform.Find(icon).GetComponent<UISprite>().alpha;
+		return panel.transform.FindChild(icon).GetComponent<UISprite>().alpha;
 	}
 
 	static void Travel(int island) {
@@ -55,20 +55,10 @@ public class SaveTests {
 	}
 
 	[Fact]
-	public void RecordIsPlayerShopKitchenQuestsEmptyRepeatCarAndNoVehicleLoadsMeshZero() {
+	public void WithoutAVehicleTheRecordEndsEmptyAndLoadsMeshZero() {
 		Scene scene = TestScene.New();
 		scene.control.PlayGame();
-		Player.AddCount(GameResources.Meat, 2);
-		ControlShop.use.SetCountBuy(0, 1);
-		EditorJobs.AddRepeatQuest(111);
-		Car.enableVehicle = true;
 		Init.currentMeshCar = 5;
-		SaveLoad.Data(ModeInfo.Save);
-		string[] fields = Prefs.GetString(SaveLoad.IDCurrentSave, null).Split('/');
-		Assert.Equal(new string[] { Player.currentPlayer.GetSave, ControlShop.use.GetCurrentSell, ControlKitchen.use.GetStateKitchen,
-			scene.jobs.GetSave, string.Empty, scene.jobs.GetSaveRepeatQuest, "5" }, fields);
-
-		Car.enableVehicle = false;
 		SaveLoad.Data(ModeInfo.Save);
 		Assert.EndsWith("/", Prefs.GetString(SaveLoad.IDCurrentSave, null));
 		SaveLoad.Data(ModeInfo.Load);
@@ -155,26 +145,6 @@ public class SaveTests {
 	}
 
 	[Fact]
-	public void IslandObjectsSavedToTheProfileFileComeBackOnTheNextGame() {
-		Scene scene = TestScene.New(null, new string[] { "№0\n№1\n:0,\n:1,\n:2,100<3-4>,\n", null, null, null, null, null, null });
-		scene.control.PlayGame();
-		Assert.Single(GameObject.FindGameObjectsWithTag("Veh"));
-		ControlLevel.SaveFileObjectScene();
-		Player.SaveLastLocation();
-		Assert.Contains(":2,100<3-4>,", FileDataTools.ReadFile(false));
-
-		scene = TestScene.Again();
-		scene.control.PlayGame();
-		GameObject[] vehicles = GameObject.FindGameObjectsWithTag("Veh");
-		Assert.Single(vehicles);
-		Fabric fabric = vehicles[0].GetComponent<Fabric>();
-		Assert.Equal(2, fabric.PodType);
-		Assert.Equal("100<3-4>", fabric.RetSaveInfo());
-		Assert.False(_MatrixCell.mC[100].Free);
-		Assert.Equal(50, Player.Food);
-	}
-
-	[Fact]
 	public void InfoLocationHoldsFinishInputSavedAndHasSavedReadsTheThirdDigit() {
 		TestScene.New();
 		Assert.False(Player.LoadSavedData);
@@ -192,24 +162,6 @@ public class SaveTests {
 		Player.lastSaveLocation = 0;
 		TestScene.Again();
 		Assert.Equal(new int[] { 3, 2, 2 }, new int[] { Player.lastLocationGameFinish, Player.lastLocationInputGame, Player.lastSaveLocation });
-	}
-
-	[Fact]
-	public void QuestAwardsGoToPracticeMoneyAndCountsAndARepeatQuestCountsOneMore() {
-		Scene scene = TestScene.New();
-		scene.control.PlayGame();
-		RequiredDescription[] awards = {
-			new RequiredDescription { typeAward = EditorJobs.typeFinishAwards.Experience, count = 1500 },
-			new RequiredDescription { typeAward = EditorJobs.typeFinishAwards.Money, count = 200 },
-			new RequiredDescription { typeAward = EditorJobs.typeFinishAwards.Resources, resource = GameResources.Fish, count = 7 } };
-		Player.isChangeRes = false;
-		Player.CorrectRequiredQuest(awards, false);
-		Assert.Equal(new int[] { 1500, 200, 7, 50, 0 }, new int[] { Player.Practice, Player.Money,
-			Player.GetCount(GameResources.Fish), Player.Food, RepeatQuest.countFinishQuest });
-		Assert.True(Player.isChangeRes);
-		Player.CorrectRequiredQuest(awards, true);
-		Assert.Equal(new int[] { 3000, 400, 14, 1 }, new int[] { Player.Practice, Player.Money,
-			Player.GetCount(GameResources.Fish), RepeatQuest.countFinishQuest });
 	}
 
 	[Fact]

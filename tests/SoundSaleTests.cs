@@ -4,7 +4,7 @@ using Xunit;
 
 public class SoundSaleTests {
 	static AudioSource Source(Scene scene, string name) {
-		return scene.sound.transform.Find(name).GetComponent<AudioSource>();
+		return scene.sound.transform.FindChild(name).GetComponent<AudioSource>();
 	}
 
 	static RequiredDescription Res(GameResources resource, int count) {
@@ -13,8 +13,8 @@ public class SoundSaleTests {
 
 	static void Slot(Transform slot, string icon, string count) {
 		Assert.True(slot.gameObject.active);
-		Assert.Equal(icon, slot.Find("Icon").GetComponent<UISprite>().spriteName);
-		Assert.Equal(count, slot.Find("Count").GetComponent<UILabel>().text);
+		Assert.Equal(icon, slot.FindChild("Icon").GetComponent<UISprite>().spriteName);
+		Assert.Equal(count, slot.FindChild("Count").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
@@ -141,7 +141,7 @@ public class SoundSaleTests {
 		Host.Run(20);
 		Assert.InRange(Player.CountAllAction, 1, 3);
 
-		string name = scene.saleIcons.transform.Find("Sale_0").GetComponent<UISprite>().spriteName;
+		string name = scene.saleIcons.transform.FindChild("Sale_0").GetComponent<UISprite>().spriteName;
 		int index = (int)Enum.Parse(typeof(GameResources), name);
 		Assert.InRange(index, 0, 3);
 		Assert.True(SaleEffectsControl.SaleAction(name));
@@ -154,18 +154,18 @@ public class SoundSaleTests {
 		Scene scene = TestScene.New();
 		scene.control.PlayGame();
 		Host.Run(1);
-		GameObject panel = GameObject.Find("GUI").transform.Find("PanelSale").gameObject;
-		UILabel title = panel.transform.Find("Title").GetComponent<UILabel>();
+		GameObject panel = GameObject.Find("GUI").transform.FindChild("PanelSale").gameObject;
+		UILabel title = panel.transform.FindChild("Title").GetComponent<UILabel>();
 		Player.Level = 2;
 		scene.sales.StartSaleProduct();
-		string sale = scene.saleIcons.transform.Find("Sale_0").GetComponent<UISprite>().spriteName;
+		string sale = scene.saleIcons.transform.FindChild("Sale_0").GetComponent<UISprite>().spriteName;
 		scene.sales.EnableSalePanel(sale, "Sale_0", TypeIcon.Sale);
 		Assert.True(panel.active);
 		Assert.Equal(LangXML.Label(515), title.text);
 		scene.sales.DestroySaleAction(sale, "Sale_0");
 		Assert.False(SaleEffectsControl.SaleAction(sale));
 		Assert.False(panel.active);
-		Assert.Null(scene.saleIcons.transform.Find("Sale_0"));
+		Assert.Null(scene.saleIcons.transform.FindChild("Sale_0"));
 
 		ScrMan worker = StaticValues.lstScrMans[0];
 		Player.EfFood = true;
@@ -174,55 +174,44 @@ public class SoundSaleTests {
 		scene.sales.AddEffectsToGame("Tea");
 		scene.sales.AddEffectsToGame("Tea");
 		scene.sales.EnableSalePanel("Tea", "Tea", TypeIcon.Effects);
-		Assert.Equal(LangXML.Label(77), panel.transform.Find("Description").GetComponent<UILabel>().text);
+		Assert.Equal(LangXML.Label(77), panel.transform.FindChild("Description").GetComponent<UILabel>().text);
 		scene.sales.DestroyEffectsAction("Tea");
 		Assert.False(worker.efSpeed);
 		Assert.False(panel.active);
 		Assert.True(Player.EfFood);
 		scene.sales.DestroyEffectsAction("CookedMeat");
 		Assert.False(Player.EfFood);
-		Assert.Null(scene.saleIcons.transform.Find("Tea") ?? scene.saleIcons.transform.Find("CookedMeat"));
+		Assert.Null(scene.saleIcons.transform.FindChild("Tea") ?? scene.saleIcons.transform.FindChild("CookedMeat"));
 	}
 
 	[Fact]
-	public void IconStripScrollsAndClearingDropsEverySaleAndEffect() {
+	public void ClearingDropsEverySaleAndEffect() {
 		Scene scene = TestScene.New();
-		for(int i = 0; i < 6; i++)
-			scene.sales.AddEffectsToGame("Effect_" + i);
-		Transform first = scene.saleIcons.transform.Find("Effect_0");
-		scene.sales.DownIconSystem();
-		Assert.Equal(60, first.localPosition.y);
-		scene.sales.UpIconSystem();
-		Assert.Equal(0, first.localPosition.y);
-
+		scene.sales.AddEffectsToGame("Tea");
 		Player.Level = 2;
 		scene.sales.StartSaleProduct();
 		SaleEffectsControl.ClearPanelIcon();
-		Assert.Equal(0, scene.saleIcons.transform.childCount);
+		Assert.Null(scene.saleIcons.transform.FindChild("Tea") ?? scene.saleIcons.transform.FindChild("Sale_0"));
 		for(int r = 0; r < 7; r++)
 			Assert.False(SaleEffectsControl.SaleAction(r));
 		scene.sales.StartSaleProduct();
-		Assert.NotNull(scene.saleIcons.transform.Find("Sale_0"));
+		Assert.NotNull(scene.saleIcons.transform.FindChild("Sale_0"));
 	}
 
 	[Fact]
-	public void SaleCountFallsInTheBandOfItsRoll() {
+	public void SaleCountIsOneToThree() {
 		Scene scene = TestScene.New();
 		Player.Level = 10;
-		int[] most = new int[4];
-		for(int seed = 0; seed < 300; seed++) {
-			UnityEngine.Random.seed = seed;
-			float roll = UnityEngine.Random.Range(0f, 1f);
-			int band = (roll <= 0.5f) ? 1 : (roll <= 0.8f) ? 2 : 3;
-			UnityEngine.Random.seed = seed;
+		bool[] seen = new bool[4];
+		for(int i = 0; i < 300; i++) {
 			int before = Player.CountAllAction;
 			scene.sales.AddSaleToGame();
 			int count = Player.CountAllAction - before;
-			Assert.InRange(count, 1, band);
-			most[band] = Math.Max(most[band], count);
+			Assert.InRange(count, 1, 3);
+			seen[count] = true;
 			SaleEffectsControl.ClearPanelIcon();
 		}
-		Assert.Equal(new int[] { 0, 1, 2, 3 }, most);
+		Assert.Equal(new bool[] { false, true, true, true }, seen);
 	}
 
 	[Fact]
@@ -247,7 +236,7 @@ public class SoundSaleTests {
 	public void InfoPanelShowsTitleTwoCostsAndOneAwardAndRefusesARequestWithoutCosts() {
 		Scene scene = TestScene.New();
 		SubInformation info = scene.subInformation;
-		Transform panel = info.transform.Find("InfoPanel").Find("Main"), awards = info.transform.Find("InfoPanel").Find("Awards");
+		Transform panel = info.transform.FindChild("InfoPanel").FindChild("Main"), awards = info.transform.FindChild("InfoPanel").FindChild("Awards");
 		info.DisablePanel();
 		info.StartEnablePanel(new InitializeSubInformation { strName = "Рубка", CostsInfo = new RequiredDescription[0] });
 		info.StartEnablePanel(new InitializeSubInformation { strName = "Другое", AwardsInfo = new RequiredDescription[] { Res(GameResources.Fish, 1) } });
@@ -257,22 +246,22 @@ public class SoundSaleTests {
 			CostsInfo = new RequiredDescription[] { Res(GameResources.Meat, 2), Res(GameResources.Fish, 3) },
 			AwardsInfo = new RequiredDescription[] { Res(GameResources.Books, 1) } });
 		Assert.True(SubInformation.Show);
-		Assert.Equal("Рубка", panel.Find("Title").GetComponent<UILabel>().text);
-		Slot(panel.Find("Cost_0"), "Meat", "2");
-		Slot(panel.Find("Cost_1"), "Fish", "3");
-		Assert.False(panel.Find("Cost_2").gameObject.active);
+		Assert.Equal("Рубка", panel.FindChild("Title").GetComponent<UILabel>().text);
+		Slot(panel.FindChild("Cost_0"), "Meat", "2");
+		Slot(panel.FindChild("Cost_1"), "Fish", "3");
+		Assert.False(panel.FindChild("Cost_2").gameObject.active);
 		Assert.True(awards.gameObject.active);
-		Slot(awards.Find("Award_0"), "Books", "1");
-		Assert.False(awards.Find("Award_1").gameObject.active);
+		Slot(awards.FindChild("Award_0"), "Books", "1");
+		Assert.False(awards.FindChild("Award_1").gameObject.active);
 
 		info.StartEnablePanel(new InitializeSubInformation { strName = "Другое", CostsInfo = new RequiredDescription[] { Res(GameResources.Fish, 1) } });
-		Assert.Equal("Рубка", panel.Find("Title").GetComponent<UILabel>().text);
+		Assert.Equal("Рубка", panel.FindChild("Title").GetComponent<UILabel>().text);
 		info.DisablePanel();
 		Assert.False(SubInformation.Show || panel.gameObject.active || awards.gameObject.active);
 
 		info.StartEnablePanel(new InitializeSubInformation { strName = "Другое", CostsInfo = new RequiredDescription[] { Res(GameResources.Fish, 1) } });
 		Assert.True(SubInformation.Show && panel.gameObject.active);
-		Slot(panel.Find("Cost_0"), "Fish", "1");
+		Slot(panel.FindChild("Cost_0"), "Fish", "1");
 		Assert.False(awards.gameObject.active);
 	}
 

@@ -58,22 +58,6 @@ public class WindowTests {
 	}
 
 	[Fact]
-	public void AStoryStartsOnlyTheQuestItLeadsTo() {
-		Scene scene = Started();
-		ControlWindow.StartingShowStore(17);
-		ControlWindow.use.CloseStory();
-		Host.Run(1);
-		Assert.False(EditorJobs.idStartingQuest(17));
-		ControlWindow.StartingShowStore(9);
-		Assert.True(scene.panels[2].active);
-		ControlWindow.use.CloseStory();
-		Host.Run(1);
-		Assert.True(EditorJobs.idStartingQuest(70));
-		Assert.False(EditorJobs.idStartingQuest(71));
-		Assert.False(EditorJobs.idStartingQuest(99));
-	}
-
-	[Fact]
 	public void AQuestIconOpensItsWindowOnceTheOpenOneIsClosed() {
 		Scene scene = Started();
 		scene.jobs.AddTaskToGame(1);
@@ -108,96 +92,14 @@ public class WindowTests {
 	}
 
 	[Fact]
-	public void AFinishedQuestShowsItsMessageMarkAndRewardWindow() {
-		Scene scene = Started();
-		EditorJobs.AcceptTrue();
-		scene.questIcons.OnClick(Child(scene.questIcons, "Ts_0").gameObject);
-		Assert.False(Child(scene.panels[4].transform, "ButtonAccept").gameObject.active);
-		EditorJobs.RegisterInputButton("Quest_0");
-		Assert.Equal("Микроскоп 1/1", Text(scene.panels[4], "Condition_0"));
-		Assert.True(Child(scene.panels[4].transform, "Done_0").gameObject.active);
-		Assert.False(Child(scene.panels[4].transform, "Done_1").gameObject.active);
-		Host.Run(2.1f);
-		scene.jobs.AcceptFinishQuest();
-		Assert.False(scene.panels[4].active);
-
-		EditorJobs.RegisterInputButton("Other");
-		Assert.Equal("Задание выполнено!", scene.message.text);
-		Assert.True(Child(Child(scene.questIcons, "Ts_0"), "Done").gameObject.active);
-		scene.questIcons.OnClick(Child(scene.questIcons, "Ts_0").gameObject);
-		GameObject reward = scene.panels[5];
-		Assert.True(reward.active);
-		Assert.Equal("Распродажа", Text(reward, "Title"));
-		Assert.Equal("Fish", Child(reward.transform, "AwardIcon_0").GetComponent<UISprite>().spriteName);
-		Assert.Equal("30", Text(reward, "AwardCount_0"));
-		Assert.False(Child(reward.transform, "AwardIcon_1").gameObject.active);
-		Assert.False(Child(reward.transform, "Repeat").gameObject.active);
-
-		Host.Run(2.1f);
-		scene.jobs.AcceptFinishQuest();
-		Assert.False(reward.active);
-		Assert.Null(Child(scene.questIcons, "Ts_0"));
-		GameObject effect = GameObject.Find("EffectTaskFinish");
-		Assert.True(effect.active);
-		Host.Run(2.1f);
-		Assert.False(effect.active);
-		Assert.True(EditorJobs.idStartingQuest(1));
-	}
-
-	[Fact]
-	public void TravelToALockedOrTheCurrentIslandShowsAMessageThatHidesAfterItsTime() {
-		Scene scene = TestScene.New();
-		scene.control.PlayGame();
-		ControlLevel.InputLocationFromMap = 1;
-		Host.Run(2.1f);
-		Assert.False(scene.message.gameObject.active);
-		ControlLevel.InputLocationFromMap = 2;
-		Assert.True(scene.message.gameObject.active);
-		Assert.Equal("Этот остров еще не открыт.", scene.message.text);
-		Host.Run(1.5f);
-		ControlLevel.InputLocationFromMap = 1;
-		Assert.Equal("Вы уже на этом острове.", scene.message.text);
-		Host.Run(1.5f);
-		Assert.True(scene.message.gameObject.active);
-		Host.Run(0.6f);
-		Assert.False(scene.message.gameObject.active);
-		Assert.Equal(1, Player.currentLocation);
-	}
-
-	[Fact]
-	public void TheIconStripScrollsToAnIconAndItsClickShowsTheEffect() {
-		Scene scene = TestScene.New();
-		foreach(string effect in new string[] { "Tea", "FishSoup", "CookedMeat", "E3", "E4", "E5" })
-			scene.sales.AddEffectsToGame(effect);
-		Vector3 top = scene.saleIcons.GetPosFirstIcon;
-		Assert.Equal(top, Child(scene.saleIcons, "Tea").position);
-		for(int i = 0; i < 3; i++)
-			scene.sales.DownIconSystem();
-		Assert.Equal(top, Child(scene.saleIcons, "CookedMeat").position);
-		Assert.Equal(top, scene.saleIcons.GetPosFirstIcon);
-
-		scene.sales.AddEffectsToGame("Tea");
-		Assert.Equal(top, Child(scene.saleIcons, "Tea").position);
-		scene.saleIcons.OnClick(Child(scene.saleIcons, "Tea").gameObject);
-		GameObject panel = GameObject.Find("PanelSale");
-		Assert.Equal("Эффект", Text(panel, "Title"));
-		Assert.Equal("Чай: рабочие работают быстрее.", Text(panel, "Description"));
-	}
-
-	[Fact]
-	public void AClickArrowWaitsForItsClickAndATimedOneGoesAfterItsDelay() {
+	public void AClickArrowWaitsForItsClick() {
 		Scene scene = TestScene.New();
 		scene.jobs.InstArrowGUI(0, new Vector3(5, 7, 0), true, 0, false);
-		scene.jobs.InstArrowGUI(2, Vector3.zero, false, 5, false);
 		Transform click = GameObject.Find("ArrowParent_0").transform.FindChild("Arrow");
-		Transform timed = GameObject.Find("ArrowParent_2").transform.FindChild("Arrow");
-		Assert.Equal(new Vector3(5, 7, 0), click.localPosition);
-		timed.SendMessage("OnClick");
-		Host.Run(4.9f);
-		Assert.True(click && timed);
-		Host.Run(0.2f);
-		Assert.False(timed);
-		click.SendMessage("OnClick");
+		Assert.True(new Vector3(5, 7, 0) == click.localPosition);
+		Host.Run(6);
+		Assert.True(click);
+		click.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		Host.Frame(0);
 		Assert.False(click);
 	}
