@@ -2263,7 +2263,8 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			}
 			for (int j = 0; j < num4; j++)
 			{
-				char c = array[j][0];
+				// A quest accepted with no conditions saves an empty token; it reads as accepted.
+				char c = (array[j].Length > 0) ? array[j][0] : char.MinValue;
 				bool flag = false;
 				bool flag2 = false;
 				bool flag3 = false;
@@ -2902,7 +2903,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		/// </summary>
 		public void StateChange(bool flagState)
 		{
-			for (int i = 0; i < this.Count; i++)
+			for (int i = 0; this.myActive != null && i < this.myActive.Length; i++)
 			{
 				if (this.myActive[i])
 				{
@@ -2929,8 +2930,8 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		{
 			set
 			{
-				int num = (this.myActive != null) ? this.Count : 0;
-				this.Count++;
+				int num = (this.myActive != null) ? this.myActive.Length : 0;
+				this.Count = num + 1;
 				System.Array.Resize<UnityEngine.Collider>(ref this.myActive, this.Count);
 				this.myActive[num] = value;
 			}

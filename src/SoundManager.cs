@@ -8,7 +8,7 @@ public class SoundManager : MonoBehaviour {
 	[HideInInspector]
 	private Transform transAudioListener;
 	
-	private bool startFade;
+	private bool startFade, lastStop;
 	
 	/// <summary>
 	/// Extra sources are kept in a fixed array of 40 that grows one slot at a time once it is full.
@@ -164,7 +164,7 @@ public class SoundManager : MonoBehaviour {
 		AudioListener.volume = 1;
 		AudioListener.pause = false;
 		
-		while (t < 1.0f) {
+		while (t < 1.0f && fade == lastStop) {
 			t += Time.smoothDeltaTime * rate;
 			_value = Mathf.Lerp(start, end, t);
 			AudioListener.volume = _value;
@@ -178,7 +178,7 @@ public class SoundManager : MonoBehaviour {
 			yield return null;
 		}
 		
-		if(fade) {
+		if(fade && lastStop) {
 			AudioListener.pause = true;
 			sourceAmbient.clip = null;
 			sourceMusik.clip = null;
@@ -189,7 +189,7 @@ public class SoundManager : MonoBehaviour {
 		
 		startFade = false;
 		
-		if(fade)
+		if(fade && lastStop)
 			soundManager.active = false;
 	}
 	
@@ -203,7 +203,8 @@ public class SoundManager : MonoBehaviour {
 		set {
 			
 			// A call that comes during a fade does not queue. It sets the pause state and full
-			// volume at once.
+			// volume at once, and a running fade the other way stops short.
+			lastStop = value;
 			if(!startFade) {
 				
 				startFade = true;
@@ -388,7 +389,7 @@ public class SoundManager : MonoBehaviour {
 	
 	/// <summary>
 	/// OneShot ignores delay and Loop, and plays nothing at zero volume. Otherwise the clip
-	/// replaces the source's current one.
+	/// replaces the source's current one. The delay is in seconds; Play takes samples at 44100 Hz.
 	/// </summary>
 	void _PlayGameScene(AudioSource curSource, msTrack playTrack, ulong delay, bool Loop, bool OneShot) {
 		if(!curSource)
@@ -410,7 +411,7 @@ public class SoundManager : MonoBehaviour {
 				curSource.clip = enumListTrack[indexTrack];
 				curSource.volume = curVolume;
 				curSource.loop = Loop;
-				curSource.Play(delay);
+				curSource.Play(delay * 44100);
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 using static EditorJobs;
@@ -61,11 +62,17 @@ public class QuestTests {
 	[Fact]
 	public void AcceptEnablesCollidersAndRunsEffects() {
 		New();
+		Collider gate = new GameObject("Gate").AddComponent<Collider>();
+		gate.enabled = false;
+		StructActiveComponent entry = (StructActiveComponent)RuntimeHelpers.GetUninitializedObject(typeof(StructActiveComponent));
+		Host.Set(entry, "myActive", new[] { gate });
+		Host.Set(entry, "IndexTask", 22);
+		Host.Set(use, "myInvidualActive", new[] { entry });
 		Collider lever = new GameObject("Lever").AddComponent<Collider>();
 		lever.enabled = false;
 		AddToControlEnable(IdentifierQuest.openGoldMine, lever);
 		Accept(22);
-		Assert.True(lever.enabled);
+		Assert.True(lever.enabled && gate.enabled);
 		Assert.Equal(StateTask.Accept, idActiveState(IdentifierQuest.openGoldMine));
 		Assert.Equal(GameResources.PickHummer, CommandCar.use.questOffers.Single().resource);
 		Player.lastLocationInputGame = 2;
@@ -215,6 +222,10 @@ public class QuestTests {
 		use.SetInfo = "-4f,-31n,";
 		Host.Run(0.3f);
 		Assert.True(Started(4) && !Started(5));
+		New(q => q[2] = Scene.Quest(2));
+		use.SetInfo = "-2f,,-32n,";
+		Assert.Equal(StateTask.Accept, ActiveState(2));
+		Assert.Equal("-2f,,-32n,", use.GetSave);
 		New();
 		Player.lastLocationInputGame = 3;
 		use.SetInfo = "s,-25n,";

@@ -91,6 +91,10 @@ public class SoundSaleTests {
 		SoundManager.PlayGameScene(source, msTrack.QuestAccept, 2);
 		Assert.Equal("Track_2", source.clip.name);
 		Assert.True(source.isPlaying && !source.loop);
+		Host.Run(61.5f);
+		Assert.True(source.isPlaying);
+		Host.Run(1);
+		Assert.False(source.isPlaying);
 		SoundManager.PlayGameScene(source, msTrack.QuestFinish, 0, true, false);
 		Assert.Equal("Track_3", source.clip.name);
 		Assert.True(source.loop);
