@@ -108,7 +108,6 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	private static string idQuest = "Ts_";
 	private int lastFinishQuestFromSave = -1;
 	private static int curIndexObl = 0;
-	private static System.Collections.Generic.Dictionary<string, int> fc;
 	
 	/// <summary>
 	/// Before saving, the gold-mine quest is forced to finished once its mine sequence has begun,
@@ -135,7 +134,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		}
 		this.SetState(StateTask.Finish, numberQuest, true);
 		this.myIconSystem.StateIconShow(EditorJobs.idQuest + numberQuest, "Done", true);
-		MessageControl.Show(LangXML.Label(0x000000A4), 1.5f);
+		MessageControl.Show(LangXML.Label(164), 1.5f);
 		ControlWindow.HideCurrentTraining();
 		this.SetSettingsFinisQuest(this.Task_loc1[numberQuest].indexTask);
 		SoundManager.PlayGUI = msTrack.QuestFinish;
@@ -642,7 +641,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					ControlWindow.StateGunPanel = true;
 					break;
 				case IdentifierQuest.openGoldMine:
-					CommandCar.use.AddQuestResources(GameResources.PickHummer, 1, LangXML.Label(0x217), 500, 1);
+					CommandCar.use.AddQuestResources(GameResources.PickHummer, 1, LangXML.Label(535), 500, 1);
 					break;
 				case IdentifierQuest.findArtefact:
 					ControlWindow.StateBaloonPanel = true;
@@ -651,7 +650,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					base.StartCoroutine(this.InstanceEnemyToShowPlace(3));
 					break;
 				case IdentifierQuest.trainingBoomDinamite:
-					CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, 4);
+					CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(536), 500, 4);
 					break;
 				case IdentifierQuest.lastQuestBoomDinamite:
 				{
@@ -722,10 +721,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					GUIProductionMini.Starting = 1;
 					break;
 				case IdentifierQuest.CarBuyClimbingGear:
-					CommandCar.use.AddQuestResources(GameResources.ClimbingGear, 1, LangXML.Label(0x21B), 500, 1);
+					CommandCar.use.AddQuestResources(GameResources.ClimbingGear, 1, LangXML.Label(539), 500, 1);
 					break;
 				case IdentifierQuest.CarBuyBooks:
-					CommandCar.use.AddQuestResources(GameResources.Books, 1, LangXML.Label(0x21D), 250, 4);
+					CommandCar.use.AddQuestResources(GameResources.Books, 1, LangXML.Label(541), 250, 4);
 					break;
 				case IdentifierQuest.preFinishTwoLocation:
 					Player.lastLocationGameFinish = 3;
@@ -741,16 +740,16 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				switch (idType)
 				{
 				case IdentifierQuest.runFireWork:
-					CommandCar.use.AddQuestResources(GameResources.SignalFireWork, 1, LangXML.Label(0x224), 300, 8);
+					CommandCar.use.AddQuestResources(GameResources.SignalFireWork, 1, LangXML.Label(548), 300, 8);
 					break;
 				case IdentifierQuest.dinamiteLoc3:
-					CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, 4);
+					CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(536), 500, 4);
 					break;
 				case IdentifierQuest.buyscientificEquipment:
-					CommandCar.use.AddQuestResources(GameResources.Microscope, 1, LangXML.Label(0x215), 2200, 3);
+					CommandCar.use.AddQuestResources(GameResources.Microscope, 1, LangXML.Label(533), 2200, 3);
 					break;
 				case IdentifierQuest.CarBuyVideoEquipment:
-					CommandCar.use.AddQuestResources(GameResources.VideoEquipment, 1, LangXML.Label(0x225), 5000, 1);
+					CommandCar.use.AddQuestResources(GameResources.VideoEquipment, 1, LangXML.Label(549), 5000, 1);
 					break;
 				case IdentifierQuest.therapyShaman:
 				{
@@ -762,7 +761,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					break;
 				}
 				case IdentifierQuest.CarBuySeif:
-					CommandCar.use.AddQuestResources(GameResources.Seif, 1, LangXML.Label(0x226), 9000, 1);
+					CommandCar.use.AddQuestResources(GameResources.Seif, 1, LangXML.Label(550), 9000, 1);
 					break;
 				case IdentifierQuest.productAnalizeBird:
 					GUIProductionMini.Starting = 2;
@@ -783,10 +782,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					GUIProductionMini.Starting = 3;
 					break;
 				case IdentifierQuest.buyCraneEngine:
-					CommandCar.use.AddQuestResources(GameResources.CraneEngine, 1, LangXML.Label(0x227), 55000, 1);
+					CommandCar.use.AddQuestResources(GameResources.CraneEngine, 1, LangXML.Label(551), 55000, 1);
 					break;
 				case IdentifierQuest.buyGasGuns:
-					CommandCar.use.AddQuestResources(GameResources.GasGuns, 1, LangXML.Label(0x228), 1100, 12);
+					CommandCar.use.AddQuestResources(GameResources.GasGuns, 1, LangXML.Label(552), 1100, 12);
 					break;
 				case IdentifierQuest.evilAttacs:
 					CopterEvil.startAttacsBaloon = true;
@@ -1408,7 +1407,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 						{
 							array = new InfoQuestPanel[num];
 						}
-						System.Array.Resize<InfoQuestPanel>(ref array, num + 1);
+						System.Array.Resize(ref array, num + 1);
 						array[num] = value;
 						num++;
 					}
@@ -1512,7 +1511,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		}
 		case 5:
 			// Only codes 230 and 231 have entries in offsetGUIPosCorrecting.
-			vector = UnityEngine.Vector3.zero + this.offsetGUIPosCorrecting[findInfoHelpObject - 230];
+			vector = this.offsetGUIPosCorrecting[findInfoHelpObject - 230];
 			num2 = 2;
 			break;
 		case 6:
@@ -1625,7 +1624,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			case IdentifierQuest.openGoldMine:
 				if (Player.GetCount(GameResources.PickHummer) < 1)
 				{
-					CommandCar.use.AddQuestResources(GameResources.PickHummer, 1, LangXML.Label(0x217), 500, 1);
+					CommandCar.use.AddQuestResources(GameResources.PickHummer, 1, LangXML.Label(535), 500, 1);
 				}
 				break;
 			case IdentifierQuest.findArtefact:
@@ -1635,7 +1634,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				base.StartCoroutine(this.InstanceEnemyToShowPlace(this.Task_loc1[numberQuest].ListCondition[0].balanceAction));
 				break;
 			case IdentifierQuest.trainingBoomDinamite:
-				CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
+				CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(536), 500, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
 				break;
 			}
 			if (this.Task_loc1[numberQuest].ShowTraining > -1)
@@ -1648,10 +1647,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			switch (idType)
 			{
 			case IdentifierQuest.CarBuyBooks:
-				CommandCar.use.AddQuestResources(GameResources.Books, 1, LangXML.Label(0x21D), 250, this.Task_loc1[numberQuest].ListCondition[1].balanceAction);
+				CommandCar.use.AddQuestResources(GameResources.Books, 1, LangXML.Label(541), 250, this.Task_loc1[numberQuest].ListCondition[1].balanceAction);
 				break;
 			case IdentifierQuest.CarBuyClimbingGear:
-				CommandCar.use.AddQuestResources(GameResources.ClimbingGear, 1, LangXML.Label(0x21B), 500, 1);
+				CommandCar.use.AddQuestResources(GameResources.ClimbingGear, 1, LangXML.Label(539), 500, 1);
 				break;
 			case IdentifierQuest.productPineTea:
 				GUIProductionMini.Starting = 0;
@@ -1673,19 +1672,19 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			switch (idType)
 			{
 			case IdentifierQuest.runFireWork:
-				CommandCar.use.AddQuestResources(GameResources.SignalFireWork, 1, LangXML.Label(0x224), 300, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
+				CommandCar.use.AddQuestResources(GameResources.SignalFireWork, 1, LangXML.Label(548), 300, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
 				break;
 			case IdentifierQuest.dinamiteLoc3:
-				CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(0x218), 500, this.Task_loc1[numberQuest].ListCondition[1].balanceAction);
+				CommandCar.use.AddQuestResources(GameResources.Dinamite, 1, LangXML.Label(536), 500, this.Task_loc1[numberQuest].ListCondition[1].balanceAction);
 				break;
 			case IdentifierQuest.buyscientificEquipment:
-				CommandCar.use.AddQuestResources(GameResources.Microscope, 1, LangXML.Label(0x215), 2200, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
+				CommandCar.use.AddQuestResources(GameResources.Microscope, 1, LangXML.Label(533), 2200, this.Task_loc1[numberQuest].ListCondition[0].balanceAction);
 				break;
 			case IdentifierQuest.CarBuyVideoEquipment:
-				CommandCar.use.AddQuestResources(GameResources.VideoEquipment, 1, LangXML.Label(0x225), 5000, 1);
+				CommandCar.use.AddQuestResources(GameResources.VideoEquipment, 1, LangXML.Label(549), 5000, 1);
 				break;
 			case IdentifierQuest.CarBuySeif:
-				CommandCar.use.AddQuestResources(GameResources.Seif, 1, LangXML.Label(0x226), 9000, 1);
+				CommandCar.use.AddQuestResources(GameResources.Seif, 1, LangXML.Label(550), 9000, 1);
 				break;
 			case IdentifierQuest.productAnalizeBird:
 				GUIProductionMini.Starting = 2;
@@ -1706,10 +1705,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				GUIProductionMini.Starting = 3;
 				break;
 			case IdentifierQuest.buyCraneEngine:
-				CommandCar.use.AddQuestResources(GameResources.CraneEngine, 1, LangXML.Label(0x227), 55000, 1);
+				CommandCar.use.AddQuestResources(GameResources.CraneEngine, 1, LangXML.Label(551), 55000, 1);
 				break;
 			case IdentifierQuest.buyGasGuns:
-				CommandCar.use.AddQuestResources(GameResources.GasGuns, 1, LangXML.Label(0x228), 1100, 12);
+				CommandCar.use.AddQuestResources(GameResources.GasGuns, 1, LangXML.Label(552), 1100, 12);
 				break;
 			}
 		}
@@ -1815,9 +1814,8 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	
 	private System.Collections.IEnumerator DelayStartTraining(float delay, int indexTraining)
 	{
-		int index = indexTraining;
 		yield return new UnityEngine.WaitForSeconds(delay);
-		TrainingGamePlay.StartShow(index);
+		TrainingGamePlay.StartShow(indexTraining);
 		yield break;
 	}
 	
@@ -2057,7 +2055,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		if (!flag)
 		{
 			int num2 = (this.myInvidualActive != null) ? this.myInvidualActive.Length : 0;
-			System.Array.Resize<EditorJobs.StructActiveComponent>(ref this.myInvidualActive, num2 + 1);
+			System.Array.Resize(ref this.myInvidualActive, num2 + 1);
 			this.myInvidualActive[num2] = new EditorJobs.StructActiveComponent(numberQuest, this.Task_loc1[numberQuest].nameTask, AddCollider);
 		}
 	}
@@ -2065,12 +2063,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	private System.Collections.IEnumerator InstanceEnemyToShowPlace(int currentInstant)
 	{
 		UnityEngine.Vector3[] findPos = _MatrixCell.ArrayPositionFreeCellMatrix(currentInstant);
-		int num;
-		for (int i = 0; i < findPos.Length; i = num + 1)
+		for (int i = 0; i < findPos.Length; i++)
 		{
 			yield return new UnityEngine.WaitForSeconds(0.75f);
 			StaticMethods.CreateEnemy(findPos[i], myGameIDs.FindObjectGame[4]);
-			num = i;
 		}
 		yield break;
 	}
@@ -2180,7 +2176,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		int num = 0;
 		for (int i = 1; i < countEl; i++)
 		{
-			num = 10 * num + ((int)value[i] - 48);
+			num = 10 * num + (value[i] - '0');
 		}
 		return num;
 	}
@@ -2238,10 +2234,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			{
 				return;
 			}
-			string[] array = value.Split(new char[]
-			{
-				','
-			});
+			string[] array = value.Split(',');
 			if (this.Task_loc1 == null || array == null)
 			{
 				return;
@@ -2274,7 +2267,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				{
 					int lastSymbol = array[j].Length - 1;
 					// For example, "-12n" gives lastSymbol = 3, ToCountQuest reads "12", and the
-					// run marker is "n". Digits are taken as value[i] - 48, so any non-digit
+					// run marker is "n". Digits are taken as value[i] - '0', so any non-digit
 					// character would produce a wrong count rather than an error.
 					int count = this.ToCountQuest(array[j], lastSymbol);
 					this.SetStateIntervalQuest(array[j][lastSymbol], num5, num5 + count);
@@ -2312,10 +2305,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					if (flag)
 					{
 						this.Task_loc1[num5].AcceptQuest = true;
-						string[] array2 = array[j].Split(new char[]
-						{
-							'#'
-						});
+						string[] array2 = array[j].Split('#');
 						if (array2 != null)
 						{
 							int num6 = array2.Length - 1;
@@ -2431,10 +2421,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			{
 				return;
 			}
-			string[] array = value.Split(new char[]
-			{
-				','
-			});
+			string[] array = value.Split(',');
 			if (this.Task_loc1 == null || array == null)
 			{
 				return;
@@ -2481,10 +2468,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 						this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + num3, this.Task_loc1[num3].GetNameTask, flag3);
 						if (flag)
 						{
-							string[] array2 = array[i].Split(new char[]
-							{
-								'#'
-							});
+							string[] array2 = array[i].Split('#');
 							if (array2 != null)
 							{
 								int num4 = array2.Length - 1;
@@ -2523,7 +2507,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	
 	public void DestroyIconTask(int IndexTask)
 	{
-		this.myIconSystem.DeleteTaskIcon("Ts_" + IndexTask);
+		this.myIconSystem.DeleteTaskIcon(EditorJobs.idQuest + IndexTask);
 	}
 	
 	public void InitCrit()
@@ -2932,7 +2916,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			{
 				int num = (this.myActive != null) ? this.myActive.Length : 0;
 				this.Count = num + 1;
-				System.Array.Resize<UnityEngine.Collider>(ref this.myActive, this.Count);
+				System.Array.Resize(ref this.myActive, this.Count);
 				this.myActive[num] = value;
 			}
 		}
