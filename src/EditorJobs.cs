@@ -213,10 +213,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			Player.awRescuer = 1;
 			if (Player.LocationCurrent)
 			{
-				UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find(myGameIDs.FindObjectGame[6]);
-				if (gameObject)
+				UnityEngine.GameObject rescueMan = UnityEngine.GameObject.Find(myGameIDs.FindObjectGame[6]);
+				if (rescueMan)
 				{
-					gameObject.SendMessage("StateIconQuest", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					rescueMan.SendMessage("StateIconQuest", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			break;
@@ -259,10 +259,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		case 104:
 			if (Player.LocationCurrent)
 			{
-				UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.Find("Gates");
-				if (gameObject2)
+				UnityEngine.GameObject gates = UnityEngine.GameObject.Find("Gates");
+				if (gates)
 				{
-					gameObject2.SendMessage("SendChangeMesh", 6, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					gates.SendMessage("SendChangeMesh", 6, UnityEngine.SendMessageOptions.DontRequireReceiver);
 					MyMatrix.OpenDoorLoc4();
 				}
 			}
@@ -270,8 +270,8 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		case 112:
 			if (Player.LocationCurrent)
 			{
-				UnityEngine.Transform transform = UnityEngine.Object.Instantiate(Init.GetEffects(26)) as UnityEngine.Transform;
-				base.StartCoroutine(MovedObject.use.TranslationSafe(transform, new UnityEngine.Vector3(1002.6f, 0f, 708.7f), 8f, MoveType.Time));
+				UnityEngine.Transform effect = UnityEngine.Object.Instantiate(Init.GetEffects(26)) as UnityEngine.Transform;
+				base.StartCoroutine(MovedObject.use.TranslationSafe(effect, new UnityEngine.Vector3(1002.6f, 0f, 708.7f), 8f, MoveType.Time));
 			}
 			break;
 		case 113:
@@ -283,10 +283,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		case 123:
 			if (Player.LocationCurrent)
 			{
-				UnityEngine.GameObject gameObject3 = UnityEngine.GameObject.Find("Prison");
-				if (gameObject3)
+				UnityEngine.GameObject prison = UnityEngine.GameObject.Find("Prison");
+				if (prison)
 				{
-					gameObject3.SendMessage("SendChangeMesh", 7, UnityEngine.SendMessageOptions.DontRequireReceiver);
+					prison.SendMessage("SendChangeMesh", 7, UnityEngine.SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			break;
@@ -312,9 +312,9 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		}
 		if (Player.lastLocationInputGame == 1)
 		{
-			UnityEngine.Transform transform = UnityEngine.Object.Instantiate(Init.GetEffects(20)) as UnityEngine.Transform;
-			transform.parent = UnityEngine.Camera.main.transform;
-			transform.SendMessage("StartInit", UnityEngine.SendMessageOptions.DontRequireReceiver);
+			UnityEngine.Transform effect = UnityEngine.Object.Instantiate(Init.GetEffects(20)) as UnityEngine.Transform;
+			effect.parent = UnityEngine.Camera.main.transform;
+			effect.SendMessage("StartInit", UnityEngine.SendMessageOptions.DontRequireReceiver);
 			Init.sumControlHelpsMan = 0;
 			PreviewLabs.PlayerPrefs.SetInt(SaveLoad.HelpsMan, 0);
 		}
@@ -382,13 +382,13 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					break;
 				case IdentifierQuest.instalKitchen:
 				{
-					int num = ControlShop.use.BalanceObject(14);
+					int balance = ControlShop.use.BalanceObject(14);
 					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
 					// The guard on numberQuest > -1 applies only here and in the dinamite case.
 					// The other cases assume the identifier maps to a real quest.
-					if (num < 2 && numberQuest > -1)
+					if (balance < 2 && numberQuest > -1)
 					{
-						this.Task_loc1[numberQuest].ListCondition[1].countCurrentAction = this.Task_loc1[numberQuest].ListCondition[1].countFormalAction - num;
+						this.Task_loc1[numberQuest].ListCondition[1].countCurrentAction = this.Task_loc1[numberQuest].ListCondition[1].countFormalAction - balance;
 					}
 					if (!this._StartingQuest(117))
 					{
@@ -398,12 +398,12 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				}
 				case IdentifierQuest.instalMangalLoc1:
 				{
-					int num2 = ControlShop.use.BalanceObject(8);
-					int numberQuest2 = this.tableIdentifier[_identifierQuest].numberQuest;
-					int countFormalAction = this.Task_loc1[numberQuest2].ListCondition[0].countFormalAction;
-					if (num2 < countFormalAction)
+					int balance = ControlShop.use.BalanceObject(8);
+					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest2].ListCondition[0].countCurrentAction = countFormalAction - num2;
+						this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 					}
 					if (!this._StartingQuest(111))
 					{
@@ -419,12 +419,12 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					break;
 				case IdentifierQuest.getFoodLoc3:
 				{
-					int num3 = ControlShop.use.BalanceObject(8);
-					int numberQuest3 = this.tableIdentifier[_identifierQuest].numberQuest;
-					int countFormalAction2 = this.Task_loc1[numberQuest3].ListCondition[0].countFormalAction;
-					if (num3 < countFormalAction2)
+					int balance = ControlShop.use.BalanceObject(8);
+					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest3].ListCondition[0].countCurrentAction = countFormalAction2 - num3;
+						this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 					}
 					break;
 				}
@@ -439,21 +439,21 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					break;
 				case IdentifierQuest.lastQuestBoomDinamite:
 				{
-					int num4 = Player.GetCount(GameResources.Dinamite);
-					int numberQuest4 = this.tableIdentifier[41].numberQuest;
-					if (numberQuest4 > -1)
+					int countDinamite = Player.GetCount(GameResources.Dinamite);
+					int numberQuest = this.tableIdentifier[41].numberQuest;
+					if (numberQuest > -1)
 					{
-						int countFormalAction3 = this.Task_loc1[numberQuest4].ListCondition[0].countFormalAction;
-						if (num4 < countFormalAction3)
+						int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+						if (countDinamite < countFormalAction)
 						{
-							this.Task_loc1[numberQuest4].ListCondition[0].countCurrentAction = countFormalAction3 - num4;
+							this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - countDinamite;
 							// If the player already holds nothing more to use, the condition is
 							// full at once. The quest is then accepted and finished without
 							// showing its window.
-							if (countFormalAction3 == this.Task_loc1[numberQuest4].ListCondition[0].countCurrentAction)
+							if (countFormalAction == this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction)
 							{
-								this.Task_loc1[numberQuest4].AcceptQuest = true;
-								this.FinishCorrectCurrentTask(numberQuest4);
+								this.Task_loc1[numberQuest].AcceptQuest = true;
+								this.FinishCorrectCurrentTask(numberQuest);
 							}
 						}
 					}
@@ -467,23 +467,23 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				{
 				case IdentifierQuest.clearIceRock:
 				{
-					int num5 = ControlShop.use.BalanceObject(13) + ControlShop.use.BalanceObject(14);
-					int numberQuest5 = this.tableIdentifier[_identifierQuest].numberQuest;
-					int countFormalAction4 = this.Task_loc1[numberQuest5].ListCondition[0].countFormalAction;
-					if (num5 < countFormalAction4)
+					int balance = ControlShop.use.BalanceObject(13) + ControlShop.use.BalanceObject(14);
+					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest5].ListCondition[0].countCurrentAction = countFormalAction4 - num5;
+						this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 					}
 					break;
 				}
 				case IdentifierQuest.buyJeep:
 				{
-					int num6 = ControlShop.use.BalanceObject(3);
-					int numberQuest6 = this.tableIdentifier[_identifierQuest].numberQuest;
-					int countFormalAction5 = this.Task_loc1[numberQuest6].ListCondition[0].countFormalAction;
-					if (num6 < countFormalAction5)
+					int balance = ControlShop.use.BalanceObject(3);
+					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest6].ListCondition[0].countCurrentAction = countFormalAction5 - num6;
+						this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 					}
 					break;
 				}
@@ -502,29 +502,29 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					break;
 				case IdentifierQuest.buildTentLoc3:
 				{
-					int num7 = ControlShop.use.BalanceObject(13) + ControlShop.use.BalanceObject(14);
-					int numberQuest7 = this.tableIdentifier[77].numberQuest;
-					int countFormalAction6 = this.Task_loc1[numberQuest7].ListCondition[0].countFormalAction;
-					if (num7 < countFormalAction6)
+					int balance = ControlShop.use.BalanceObject(13) + ControlShop.use.BalanceObject(14);
+					int numberQuest = this.tableIdentifier[77].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest7].ListCondition[0].countCurrentAction = countFormalAction6 - num7;
+						this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 					}
 					break;
 				}
 				case IdentifierQuest.instalMangalLoc3:
 				{
-					int num8 = ControlShop.use.BalanceObject(8);
-					int numberQuest8 = this.tableIdentifier[_identifierQuest].numberQuest;
-					int countFormalAction7 = this.Task_loc1[numberQuest8].ListCondition[0].countFormalAction;
-					if (num8 < countFormalAction7)
+					int balance = ControlShop.use.BalanceObject(8);
+					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest8].ListCondition[0].countCurrentAction = countFormalAction7 - num8;
+						this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 					}
-					num8 = ControlShop.use.BalanceObject(15);
-					countFormalAction7 = this.Task_loc1[numberQuest8].ListCondition[1].countFormalAction;
-					if (num8 < countFormalAction7)
+					balance = ControlShop.use.BalanceObject(15);
+					countFormalAction = this.Task_loc1[numberQuest].ListCondition[1].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest8].ListCondition[1].countCurrentAction = countFormalAction7 - num8;
+						this.Task_loc1[numberQuest].ListCondition[1].countCurrentAction = countFormalAction - balance;
 					}
 					break;
 				}
@@ -533,12 +533,12 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					UnityEngine.Object[] enemies = UnityEngine.Object.FindObjectsOfType(typeof(ScrEnemy));
 					if (enemies != null)
 					{
-						int numberQuest9 = this.tableIdentifier[_identifierQuest].numberQuest;
-						int countFormalAction8 = this.Task_loc1[numberQuest9].ListCondition[2].countFormalAction;
-						int num9 = enemies.Length;
-						if (num9 < countFormalAction8)
+						int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+						int countFormalAction = this.Task_loc1[numberQuest].ListCondition[2].countFormalAction;
+						int countEnemies = enemies.Length;
+						if (countEnemies < countFormalAction)
 						{
-							this.Task_loc1[numberQuest9].ListCondition[2].countCurrentAction = countFormalAction8 - num9;
+							this.Task_loc1[numberQuest].ListCondition[2].countCurrentAction = countFormalAction - countEnemies;
 						}
 					}
 					break;
@@ -561,12 +561,12 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				case IdentifierQuest.buildMicro:
 				{
 					this.AddTaskToGame(this.tableIdentifier[113].numberQuest);
-					int num10 = ControlShop.use.BalanceObject(10);
-					int numberQuest10 = this.tableIdentifier[_identifierQuest].numberQuest;
-					int countFormalAction9 = this.Task_loc1[numberQuest10].ListCondition[0].countFormalAction;
-					if (num10 < countFormalAction9)
+					int balance = ControlShop.use.BalanceObject(10);
+					int numberQuest = this.tableIdentifier[_identifierQuest].numberQuest;
+					int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
+					if (balance < countFormalAction)
 					{
-						this.Task_loc1[numberQuest10].ListCondition[0].countCurrentAction = countFormalAction9 - num10;
+						this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 					}
 					break;
 				}
@@ -589,8 +589,8 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void IndividualCharacteristic(int indexQuest)
 	{
-		int num = this.myInvidualActive.Length;
-		for (int i = 0; i < num; i++)
+		int countStruct = this.myInvidualActive.Length;
+		for (int i = 0; i < countStruct; i++)
 		{
 			if (indexQuest == this.myInvidualActive[i].QuestControl)
 			{
@@ -615,19 +615,19 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				{
 				case IdentifierQuest.inspectMansWounded:
 				{
-					UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("Task_0_Prefab(Clone)");
-					if (gameObject)
+					UnityEngine.GameObject taskPrefab = UnityEngine.GameObject.Find("Task_0_Prefab(Clone)");
+					if (taskPrefab)
 					{
-						gameObject.BroadcastMessage("ActiveStructure", UnityEngine.SendMessageOptions.DontRequireReceiver);
+						taskPrefab.BroadcastMessage("ActiveStructure", UnityEngine.SendMessageOptions.DontRequireReceiver);
 					}
 					break;
 				}
 				case IdentifierQuest.inspectOneManWounded:
 				{
-					UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.Find("HelpsMan(Clone)");
-					if (gameObject2)
+					UnityEngine.GameObject helpsMan = UnityEngine.GameObject.Find("HelpsMan(Clone)");
+					if (helpsMan)
 					{
-						gameObject2.BroadcastMessage("ActiveStructure", UnityEngine.SendMessageOptions.DontRequireReceiver);
+						helpsMan.BroadcastMessage("ActiveStructure", UnityEngine.SendMessageOptions.DontRequireReceiver);
 					}
 					break;
 				}
@@ -654,14 +654,14 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					break;
 				case IdentifierQuest.lastQuestBoomDinamite:
 				{
-					int num = Player.GetCount(GameResources.Dinamite);
+					int countDinamite = Player.GetCount(GameResources.Dinamite);
 					int numberQuest = this.tableIdentifier[41].numberQuest;
 					if (numberQuest > -1)
 					{
 						int countFormalAction = this.Task_loc1[numberQuest].ListCondition[0].countFormalAction;
-						if (num < countFormalAction)
+						if (countDinamite < countFormalAction)
 						{
-							this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - num;
+							this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction = countFormalAction - countDinamite;
 							if (countFormalAction == this.Task_loc1[numberQuest].ListCondition[0].countCurrentAction)
 							{
 								this.FinishCorrectCurrentTask(numberQuest);
@@ -678,35 +678,35 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				{
 				case IdentifierQuest.instalBuild2Location:
 				{
-					int num2 = 43;
-					bool flag = false;
+					int identifier = 43;
+					bool isBuilt = false;
 					if (ControlKitchen.KitchenObject != null)
 					{
-						this._idFixFinishCondition(num2, 0);
-						flag = true;
+						this._idFixFinishCondition(identifier, 0);
+						isBuilt = true;
 					}
 					if (Init.BuildStorage)
 					{
-						this._idFixFinishCondition(num2, 1);
-						flag = true;
+						this._idFixFinishCondition(identifier, 1);
+						isBuilt = true;
 					}
 					// The first two tents are excluded from the count. The remainder is capped at
 					// the condition's target before it is stored.
-					int num3 = ControlLevel.countMyTent - 2;
-					if (num3 > 0)
+					int countTents = ControlLevel.countMyTent - 2;
+					if (countTents > 0)
 					{
-						int numberQuest2 = this.tableIdentifier[num2].numberQuest;
-						int countFormalAction = this.Task_loc1[numberQuest2].ListCondition[2].countFormalAction;
-						if (num3 > countFormalAction)
+						int numberQuest = this.tableIdentifier[identifier].numberQuest;
+						int countFormalAction = this.Task_loc1[numberQuest].ListCondition[2].countFormalAction;
+						if (countTents > countFormalAction)
 						{
-							num3 = countFormalAction;
+							countTents = countFormalAction;
 						}
-						this.Task_loc1[numberQuest2].ListCondition[2].countCurrentAction = num3;
+						this.Task_loc1[numberQuest].ListCondition[2].countCurrentAction = countTents;
 						// The quest is finished early only if the kitchen or storage also already
 						// exists.
-						if (flag)
+						if (isBuilt)
 						{
-							this.FinishCorrectCurrentTask(numberQuest2);
+							this.FinishCorrectCurrentTask(numberQuest);
 						}
 					}
 					break;
@@ -753,10 +753,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					break;
 				case IdentifierQuest.therapyShaman:
 				{
-					UnityEngine.GameObject gameObject3 = UnityEngine.GameObject.Find("Hovel");
-					if (gameObject3)
+					UnityEngine.GameObject hovel = UnityEngine.GameObject.Find("Hovel");
+					if (hovel)
 					{
-						gameObject3.SendMessage("stateIconFace", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
+						hovel.SendMessage("stateIconFace", true, UnityEngine.SendMessageOptions.DontRequireReceiver);
 					}
 					break;
 				}
@@ -814,10 +814,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		IdentifierQuest idType = (IdentifierQuest)identifierQuest;
 		if (idType == IdentifierQuest.buyBaloon || idType == IdentifierQuest.buyBaloonLoc4)
 		{
-			UnityEngine.Object @object = UnityEngine.Resources.Load(myGameIDs.pathSystemBaloon);
-			if (@object != null)
+			UnityEngine.Object baloonSystem = UnityEngine.Resources.Load(myGameIDs.pathSystemBaloon);
+			if (baloonSystem != null)
 			{
-				UnityEngine.Object.Instantiate(@object);
+				UnityEngine.Object.Instantiate(baloonSystem);
 				this.CorrectInstantiateObject(myGameIDs.indBuyBaloon, EditorJobs.typeCondition.PerformAction, 1);
 			}
 		}
@@ -1158,16 +1158,16 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// </summary>
 	private int _countRunQuestInterval(int leftIndex, int count, StateTask myT)
 	{
-		int num = leftIndex + count;
-		int num2 = 0;
-		for (int i = leftIndex; i < num; i++)
+		int endIndex = leftIndex + count;
+		int countState = 0;
+		for (int i = leftIndex; i < endIndex; i++)
 		{
 			if (this.GetState(myT, i))
 			{
-				num2++;
+				countState++;
 			}
 		}
-		return num2;
+		return countState;
 	}
 	
 	/// <summary>
@@ -1176,10 +1176,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// </summary>
 	private bool _atLeastOneStartingQuest(int leftIndex, int count)
 	{
-		int num = leftIndex + count + 1;
-		if (num <= this.CountAllTask)
+		int endIndex = leftIndex + count + 1;
+		if (endIndex <= this.CountAllTask)
 		{
-			for (int i = leftIndex; i < num; i++)
+			for (int i = leftIndex; i < endIndex; i++)
 			{
 				if (this.GetState(StateTask.Start, i))
 				{
@@ -1389,10 +1389,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// </summary>
 	private InfoQuestPanel[] _ReturnInfoMinePanel(int taskNumer)
 	{
-		InfoQuestPanel[] array = null;
+		InfoQuestPanel[] panels = null;
 		if (this.Task_loc1[taskNumer].InfoMine)
 		{
-			int num = 0;
+			int countPanels = 0;
 			for (int i = 0; i < this.Task_loc1[taskNumer].ListCondition.Length; i++)
 			{
 				string nameFormal = this.Task_loc1[taskNumer].ListCondition[i].nameFormal;
@@ -1402,19 +1402,19 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 					int countFormalAction = this.Task_loc1[taskNumer].ListCondition[i].countFormalAction;
 					if (countFormalAction > 0)
 					{
-						InfoQuestPanel value = new InfoQuestPanel(type, countFormalAction, this.Task_loc1[taskNumer].ListCondition[i].countCurrentAction);
-						if (array == null)
+						InfoQuestPanel panel = new InfoQuestPanel(type, countFormalAction, this.Task_loc1[taskNumer].ListCondition[i].countCurrentAction);
+						if (panels == null)
 						{
-							array = new InfoQuestPanel[num];
+							panels = new InfoQuestPanel[countPanels];
 						}
-						System.Array.Resize(ref array, num + 1);
-						array[num] = value;
-						num++;
+						System.Array.Resize(ref panels, countPanels + 1);
+						panels[countPanels] = panel;
+						countPanels++;
 					}
 				}
 			}
 		}
-		return array;
+		return panels;
 	}
 	
 	public static int ShowHelpsArrow
@@ -1434,163 +1434,163 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	private void ShowArrowhelpsQuestCondition(int valueIndet)
 	{
 		int findInfoHelpObject = this.Task_loc1[this.LastShowWindowTask].ListCondition[valueIndet].FindInfoHelpObject;
-		int num = -1;
+		int rangeHelp = -1;
 		if (findInfoHelpObject > -1 && findInfoHelpObject < 50)
 		{
-			num = 0;
+			rangeHelp = 0;
 		}
 		else if (findInfoHelpObject >= 60 && findInfoHelpObject <= 90)
 		{
-			num = 1;
+			rangeHelp = 1;
 		}
 		else if (findInfoHelpObject >= 100 && findInfoHelpObject <= 120)
 		{
-			num = 2;
+			rangeHelp = 2;
 		}
 		else if (findInfoHelpObject >= 130 && findInfoHelpObject <= 150)
 		{
-			num = 3;
+			rangeHelp = 3;
 		}
 		else if (findInfoHelpObject >= 160 && findInfoHelpObject <= 210)
 		{
-			num = 4;
+			rangeHelp = 4;
 		}
 		else if (findInfoHelpObject >= 230 && findInfoHelpObject <= 250)
 		{
-			num = 5;
+			rangeHelp = 5;
 		}
 		else if (findInfoHelpObject >= 300 && findInfoHelpObject <= 350)
 		{
-			num = 6;
+			rangeHelp = 6;
 		}
-		int num2 = -1;
-		UnityEngine.Vector3 vector = UnityEngine.Vector3.zero;
-		switch (num)
+		int idRunWindow = -1;
+		UnityEngine.Vector3 localGUIPos = UnityEngine.Vector3.zero;
+		switch (rangeHelp)
 		{
 		case 0:
 		{
-			UnityEngine.Vector3 vector2 = ControlStorage.LocalGUIPosition(findInfoHelpObject);
-			if (vector2 != UnityEngine.Vector3.zero)
+			UnityEngine.Vector3 slotPos = ControlStorage.LocalGUIPosition(findInfoHelpObject);
+			if (slotPos != UnityEngine.Vector3.zero)
 			{
-				vector = vector2 + new UnityEngine.Vector3(112f, 37f, 0f);
-				num2 = 0;
+				localGUIPos = slotPos + new UnityEngine.Vector3(112f, 37f, 0f);
+				idRunWindow = 0;
 			}
 			break;
 		}
 		case 1:
 		{
-			UnityEngine.Vector3 vector3 = ControlStorage.LocalGUIPosition(20);
-			if (vector3 != UnityEngine.Vector3.zero)
+			UnityEngine.Vector3 slotPos = ControlStorage.LocalGUIPosition(20);
+			if (slotPos != UnityEngine.Vector3.zero)
 			{
-				vector = vector3 + new UnityEngine.Vector3(112f, 24f, 0f);
-				num2 = 0;
+				localGUIPos = slotPos + new UnityEngine.Vector3(112f, 24f, 0f);
+				idRunWindow = 0;
 			}
 			break;
 		}
 		case 3:
 			if (Car.enableVehicle)
 			{
-				vector = CommandCar.LocalGUIPosition(findInfoHelpObject - 130);
-				if (vector != UnityEngine.Vector3.zero)
+				localGUIPos = CommandCar.LocalGUIPosition(findInfoHelpObject - 130);
+				if (localGUIPos != UnityEngine.Vector3.zero)
 				{
-					vector.x = 320f;
-					vector.y += 111f;
-					num2 = 1;
+					localGUIPos.x = 320f;
+					localGUIPos.y += 111f;
+					idRunWindow = 1;
 				}
 			}
 			break;
 		case 4:
 		{
-			UnityEngine.Vector3 vector4 = ControlShop.LocalGUIPosition(findInfoHelpObject - 160);
-			if (vector4 != UnityEngine.Vector3.zero)
+			UnityEngine.Vector3 slotPos = ControlShop.LocalGUIPosition(findInfoHelpObject - 160);
+			if (slotPos != UnityEngine.Vector3.zero)
 			{
-				vector = vector4 + new UnityEngine.Vector3(35f, -147.6f, 0f);
-				num2 = 4;
+				localGUIPos = slotPos + new UnityEngine.Vector3(35f, -147.6f, 0f);
+				idRunWindow = 4;
 			}
 			break;
 		}
 		case 5:
 			// Only codes 230 and 231 have entries in offsetGUIPosCorrecting.
-			vector = this.offsetGUIPosCorrecting[findInfoHelpObject - 230];
-			num2 = 2;
+			localGUIPos = this.offsetGUIPosCorrecting[findInfoHelpObject - 230];
+			idRunWindow = 2;
 			break;
 		case 6:
 		{
 			ControlWindow.DisablePanel(4);
-			UnityEngine.GameObject gameObject = null;
+			UnityEngine.GameObject findObject = null;
 			// For example, code 303 uses scene object 3 together with localPosCorrecting[3] and
 			// worldPosCorrecting[3]. Both tables have 14 entries.
-			int num3 = findInfoHelpObject - 300;
-			if (num3 > -1 && num3 < myGameIDs.FindObjectGame.Length && !string.IsNullOrEmpty(myGameIDs.FindObjectGame[num3]))
+			int indexObject = findInfoHelpObject - 300;
+			if (indexObject > -1 && indexObject < myGameIDs.FindObjectGame.Length && !string.IsNullOrEmpty(myGameIDs.FindObjectGame[indexObject]))
 			{
-				gameObject = UnityEngine.GameObject.Find(myGameIDs.FindObjectGame[num3]);
+				findObject = UnityEngine.GameObject.Find(myGameIDs.FindObjectGame[indexObject]);
 			}
-			if (gameObject != null)
+			if (findObject != null)
 			{
-				UnityEngine.Transform transform = gameObject.transform;
-				UnityEngine.Transform transform2 = transform.FindChild("Arrow");
-				if (!transform2)
+				UnityEngine.Transform target = findObject.transform;
+				UnityEngine.Transform arrow = target.FindChild("Arrow");
+				if (!arrow)
 				{
 					ArrowHelpsQuest arrowHelpsQuest = UnityEngine.Object.Instantiate(this.arrowWorldHelps) as ArrowHelpsQuest;
-					arrowHelpsQuest.transform.parent = transform;
-					arrowHelpsQuest.StartInit(this.localPosCorrecting[num3], false, 15f);
+					arrowHelpsQuest.transform.parent = target;
+					arrowHelpsQuest.StartInit(this.localPosCorrecting[indexObject], false, 15f);
 					arrowHelpsQuest.name = "Arrow";
 					DragCamera.ToTarget = arrowHelpsQuest.transform.position;
 				}
 				else
 				{
-					DragCamera.ToTarget = transform2.position;
+					DragCamera.ToTarget = arrow.position;
 				}
 				UnityEngine.Vector3 getPosFirstIcon = this.myIconSystem.GetPosFirstIcon;
 				if (getPosFirstIcon != UnityEngine.Vector3.zero && this.linkTreilFinding != null)
 				{
-					UnityEngine.Vector3 vector5 = msCamera.ScreenPoint(getPosFirstIcon);
-					UnityEngine.Vector3 position = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(vector5.x, vector5.y, 45f));
-					UnityEngine.Transform transform3 = UnityEngine.Object.Instantiate(this.linkTreilFinding, position, UnityEngine.Quaternion.Euler(270f, 0f, 0f)) as UnityEngine.Transform;
-					base.StartCoroutine(MovedObject.use.ToPoint(MoveType.Time, 0.5f, transform3, transform.position + this.worldPosCorrecting[num3]));
+					UnityEngine.Vector3 screenIcon = msCamera.ScreenPoint(getPosFirstIcon);
+					UnityEngine.Vector3 position = UnityEngine.Camera.main.ScreenToWorldPoint(new UnityEngine.Vector3(screenIcon.x, screenIcon.y, 45f));
+					UnityEngine.Transform trail = UnityEngine.Object.Instantiate(this.linkTreilFinding, position, UnityEngine.Quaternion.Euler(270f, 0f, 0f)) as UnityEngine.Transform;
+					base.StartCoroutine(MovedObject.use.ToPoint(MoveType.Time, 0.5f, trail, target.position + this.worldPosCorrecting[indexObject]));
 				}
 			}
 			break;
 		}
 		}
-		if (num2 > -1)
+		if (idRunWindow > -1)
 		{
 			ControlWindow.DisablePanel(4);
-			bool flag = false;
+			bool showArrow = false;
 			bool typeDestroy = true;
-			bool flag2 = false;
+			bool controlFind = false;
 			float delayDestroy = 0f;
-			switch (num2)
+			switch (idRunWindow)
 			{
 			case 0:
 				ControlWindow.StartingShowStorage();
-				flag = true;
+				showArrow = true;
 				break;
 			case 1:
 				ControlWindow.StartingShowCommnadCar(Car.iconCurrentVehicle);
-				flag = true;
+				showArrow = true;
 				break;
 			case 2:
 				typeDestroy = false;
-				flag = true;
+				showArrow = true;
 				delayDestroy = 5f;
-				flag2 = true;
+				controlFind = true;
 				break;
 			case 4:
 				ControlWindow.ActivatedPanel(8);
 				this.linkControlTouch.SetTabShop(1);
-				flag = true;
+				showArrow = true;
 				break;
 			}
 			// For fixed GUI targets, no second arrow is added if one already exists under that
 			// parent.
-			if (flag2)
+			if (controlFind)
 			{
-				flag = !this.linkParentForArrowHelps[num2].FindChild("Arrow");
+				showArrow = !this.linkParentForArrowHelps[idRunWindow].FindChild("Arrow");
 			}
-			if (flag)
+			if (showArrow)
 			{
-				this.InstArrowGUI(num2, vector, typeDestroy, delayDestroy, false);
+				this.InstArrowGUI(idRunWindow, localGUIPos, typeDestroy, delayDestroy, false);
 			}
 		}
 	}
@@ -1761,36 +1761,36 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			ControlWindow.StartingShowStore(0);
 			if (UnityEngine.GameObject.FindGameObjectWithTag("Quest_0") == null)
 			{
-				UnityEngine.GameObject gameObject = UnityEngine.Resources.Load("Active/TaskPrefabs/Task_0_Prefab") as UnityEngine.GameObject;
-				if (gameObject)
+				UnityEngine.GameObject taskPrefab = UnityEngine.Resources.Load("Active/TaskPrefabs/Task_0_Prefab") as UnityEngine.GameObject;
+				if (taskPrefab)
 				{
-					UnityEngine.Object.Instantiate(gameObject);
+					UnityEngine.Object.Instantiate(taskPrefab);
 				}
 			}
 		}
 		else if (!this.GetState(StateTask.Finish, 0))
 		{
-			UnityEngine.GameObject gameObject2 = UnityEngine.Resources.Load("Active/TaskPrefabs/Task_0_Prefab") as UnityEngine.GameObject;
-			if (gameObject2)
+			UnityEngine.GameObject taskPrefab = UnityEngine.Resources.Load("Active/TaskPrefabs/Task_0_Prefab") as UnityEngine.GameObject;
+			if (taskPrefab)
 			{
-				UnityEngine.Transform transform = (UnityEngine.Object.Instantiate(gameObject2) as UnityEngine.GameObject).transform;
+				UnityEngine.Transform task = (UnityEngine.Object.Instantiate(taskPrefab) as UnityEngine.GameObject).transform;
 				Init.sumControlHelpsMan = PreviewLabs.PlayerPrefs.GetInt(SaveLoad.HelpsMan, 0);
 				if (Init.sumControlHelpsMan > 1)
 				{
 					if (Init.sumControlHelpsMan < 5)
 					{
-						UnityEngine.Object.Destroy(transform.FindChild(Init.sumControlHelpsMan.ToString()).gameObject);
+						UnityEngine.Object.Destroy(task.FindChild(Init.sumControlHelpsMan.ToString()).gameObject);
 					}
 					else
 					{
 						// For values of 5 and above, only child 9 - value is kept. For example, 6
 						// keeps child "3" and destroys "2" and "4".
-						int num = 9 - Init.sumControlHelpsMan;
+						int keepChild = 9 - Init.sumControlHelpsMan;
 						for (int i = 2; i < 5; i++)
 						{
-							if (i != num)
+							if (i != keepChild)
 							{
-								UnityEngine.Object.Destroy(transform.FindChild(i.ToString()).gameObject);
+								UnityEngine.Object.Destroy(task.FindChild(i.ToString()).gameObject);
 							}
 						}
 					}
@@ -1799,10 +1799,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		}
 		if (EditorJobs.idFinishQuest(IdentifierQuest.buyBaloon) && !GUIControlBaloon.SetBaloon)
 		{
-			UnityEngine.Object @object = UnityEngine.Resources.Load(myGameIDs.pathSystemBaloon);
-			if (@object)
+			UnityEngine.Object baloonSystem = UnityEngine.Resources.Load(myGameIDs.pathSystemBaloon);
+			if (baloonSystem)
 			{
-				UnityEngine.Object.Instantiate(@object);
+				UnityEngine.Object.Instantiate(baloonSystem);
 			}
 		}
 	}
@@ -1830,11 +1830,11 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// </summary>
 	private bool _AddRepeatQuest(int _idQuest)
 	{
-		int num = this.tableIdentifier[_idQuest].numberQuest;
-		if (this.CorrectIndex(num) && !this.GetState(StateTask.Start, num) && EditorJobs.CountRepeatRunQuest < RepeatQuest.MaxCountRunQuest)
+		int numberQuest = this.tableIdentifier[_idQuest].numberQuest;
+		if (this.CorrectIndex(numberQuest) && !this.GetState(StateTask.Start, numberQuest) && EditorJobs.CountRepeatRunQuest < RepeatQuest.MaxCountRunQuest)
 		{
-			this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + num, this.Task_loc1[num].GetNameTask, true);
-			this.SetState(StateTask.Start, num, true);
+			this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + numberQuest, this.Task_loc1[numberQuest].GetNameTask, true);
+			this.SetState(StateTask.Start, numberQuest, true);
 			
 			return true;
 		}
@@ -1902,11 +1902,11 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	{
 		if (this.CorrectIndex(indexDominanta))
 		{
-			int num = this.Task_loc1[indexDominanta].maxTaskForDominant;
-			if (num > 0)
+			int countFollowers = this.Task_loc1[indexDominanta].maxTaskForDominant;
+			if (countFollowers > 0)
 			{
-				int num2 = num + indexDominanta;
-				for (int i = indexDominanta; i <= num2; i++)
+				int lastFollower = countFollowers + indexDominanta;
+				for (int i = indexDominanta; i <= lastFollower; i++)
 				{
 					if (!this.GetState(StateTask.confirmFinish, i))
 					{
@@ -1921,11 +1921,11 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	
 	private void ConditionShopUpdateCorrect(int indexShowQuest, int shopIndex)
 	{
-		int num = ControlShop.use.BalanceObject(shopIndex);
+		int balance = ControlShop.use.BalanceObject(shopIndex);
 		int countFormalAction = this.Task_loc1[indexShowQuest].ListCondition[0].countFormalAction;
-		if (num < countFormalAction)
+		if (balance < countFormalAction)
 		{
-			this.Task_loc1[indexShowQuest].ListCondition[0].countCurrentAction = countFormalAction - num;
+			this.Task_loc1[indexShowQuest].ListCondition[0].countCurrentAction = countFormalAction - balance;
 			this.FinishCorrectCurrentTask(indexShowQuest);
 		}
 	}
@@ -1970,10 +1970,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	
 	public void FromStoryRunQuest(int idQuest)
 	{
-		int num = (idQuest < this.tableIdentifier.Length) ? this.tableIdentifier[idQuest].numberQuest : -1;
-		if (num > -1)
+		int numberQuest = (idQuest < this.tableIdentifier.Length) ? this.tableIdentifier[idQuest].numberQuest : -1;
+		if (numberQuest > -1)
 		{
-			this.RunNextTask((num > 0 && this.Task_loc1[num - 1].myRunTask == EditorJobs.typeRunCurrentTask.Following) ? (num - 1) : 0, num);
+			this.RunNextTask((numberQuest > 0 && this.Task_loc1[numberQuest - 1].myRunTask == EditorJobs.typeRunCurrentTask.Following) ? (numberQuest - 1) : 0, numberQuest);
 		}
 	}
 	
@@ -1995,24 +1995,19 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		else
 		{
 			EditorJobs.typeRunCurrentTask myRunTask = this.Task_loc1[lastTask].myRunTask;
-			bool flag = false;
-			bool flag2 = false;
-			flag = (myRunTask == EditorJobs.typeRunCurrentTask.Dominanta);
-			if (!flag)
-			{
-				flag2 = (myRunTask == EditorJobs.typeRunCurrentTask.Recessiv);
-			}
-			if (flag || flag2)
+			bool isDominanta = (myRunTask == EditorJobs.typeRunCurrentTask.Dominanta);
+			bool isRecessiv = (myRunTask == EditorJobs.typeRunCurrentTask.Recessiv);
+			if (isDominanta || isRecessiv)
 			{
 				// A Recessiv quest points to its group head through indexDominant. The head's
 				// maxTaskForDominant gives the number of members after it.
-				int num = flag ? lastTask : this.Task_loc1[lastTask].indexDominant;
-				if (this.CorrectDominanta(num))
+				int indexDominanta = isDominanta ? lastTask : this.Task_loc1[lastTask].indexDominant;
+				if (this.CorrectDominanta(indexDominanta))
 				{
 					// For example, head 40 with maxTaskForDominant = 3 covers quests 40 to 43, so
-					// the next quest started is 44. There is no CorrectIndex check on num2.
-					int num2 = num + this.Task_loc1[num].maxTaskForDominant + 1;
-					this.AddTaskToGame(num2, this.Task_loc1[num2].timeDelayStart, this.Task_loc1[num2].maxTaskForDominant);
+					// the next quest started is 44. There is no CorrectIndex check on nextTask.
+					int nextTask = indexDominanta + this.Task_loc1[indexDominanta].maxTaskForDominant + 1;
+					this.AddTaskToGame(nextTask, this.Task_loc1[nextTask].timeDelayStart, this.Task_loc1[nextTask].maxTaskForDominant);
 				}
 			}
 		}
@@ -2042,21 +2037,21 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	public void AddComponentStruct(int Identifier, UnityEngine.Collider AddCollider)
 	{
 		int numberQuest = this.tableIdentifier[Identifier].numberQuest;
-		int num = this.myInvidualActive.Length;
-		bool flag = false;
-		for (int i = 0; i < num; i++)
+		int countStruct = this.myInvidualActive.Length;
+		bool found = false;
+		for (int i = 0; i < countStruct; i++)
 		{
-			if (!flag && numberQuest == this.myInvidualActive[i].QuestControl)
+			if (!found && numberQuest == this.myInvidualActive[i].QuestControl)
 			{
-				flag = true;
+				found = true;
 				this.myInvidualActive[i].AddColToStruct = AddCollider;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
-			int num2 = (this.myInvidualActive != null) ? this.myInvidualActive.Length : 0;
-			System.Array.Resize(ref this.myInvidualActive, num2 + 1);
-			this.myInvidualActive[num2] = new EditorJobs.StructActiveComponent(numberQuest, this.Task_loc1[numberQuest].nameTask, AddCollider);
+			int newIndex = (this.myInvidualActive != null) ? this.myInvidualActive.Length : 0;
+			System.Array.Resize(ref this.myInvidualActive, newIndex + 1);
+			this.myInvidualActive[newIndex] = new EditorJobs.StructActiveComponent(numberQuest, this.Task_loc1[numberQuest].nameTask, AddCollider);
 		}
 	}
 	
@@ -2082,62 +2077,63 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	{
 		get
 		{
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
-			string c = "-";
-			int num = 1;
+			string result = string.Empty;
+			string lastToken = string.Empty;
+			string token = string.Empty;
+			string runMark = "-";
+			int countRun = 1;
 			if (this.Task_loc1 != null)
 			{
 				this.AdditionalFixSaveQuest();
-				int num2 = Player.lastLocationInputGame - 1;
-				int num3 = this.indexLastQuest[num2] + 1;
-				// The slice starts after the previous location's last quest only when num2 > 1, so
-				// locations 1 and 2 both start at index 0. SetInfo uses the same formula, and the
-				// two must stay in step or the indices will shift on load.
-				int num4 = (num2 > 1) ? (this.indexLastQuest[num2 - 1] + 1) : 0;
-				for (int i = num4; i < num3; i++)
+				int indexLocation = Player.lastLocationInputGame - 1;
+				int endIndex = this.indexLastQuest[indexLocation] + 1;
+				// The slice starts after the previous location's last quest only when
+				// indexLocation > 1, so locations 1 and 2 both start at index 0. SetInfo uses the
+				// same formula, and the two must stay in step or the indices will shift on load.
+				int startIndex = (indexLocation > 1) ? (this.indexLastQuest[indexLocation - 1] + 1) : 0;
+				for (int i = startIndex; i < endIndex; i++)
 				{
-					text3 = this.Task_loc1[i].InfoSaveQuest;
-					if (i > num4)
+					token = this.Task_loc1[i].InfoSaveQuest;
+					if (i > startIndex)
 					{
 						// Only one-character tokens are packed. Condition-progress tokens such as
 						// "2#0#" are never merged, because each one belongs to a single quest.
-						if (text2.Equals(text3) && text3.Length == 1)
+						if (lastToken.Equals(token) && token.Length == 1)
 						{
-							num++;
+							countRun++;
 						}
 						else
 						{
-							if (num > 1)
+							if (countRun > 1)
 							{
-								// For example, num = 3 with text2 = "n" emits "-3n,". ToCountQuest
-								// reads the digits between the "-" and the final character.
-								text = text + c + num + text2 + EditorJobs.saveSplit;
+								// For example, countRun = 3 with lastToken = "n" emits "-3n,".
+								// ToCountQuest reads the digits between the "-" and the final
+								// character.
+								result = result + runMark + countRun + lastToken + EditorJobs.saveSplit;
 							}
 							else
 							{
-								text = text + text2 + EditorJobs.saveSplit;
+								result = result + lastToken + EditorJobs.saveSplit;
 							}
-							num = 1;
-							text2 = text3;
+							countRun = 1;
+							lastToken = token;
 						}
 					}
 					else
 					{
-						text2 = text3;
+						lastToken = token;
 					}
 				}
-				if (num > 1)
+				if (countRun > 1)
 				{
-					text = text + c + num + text2 + EditorJobs.saveSplit;
+					result = result + runMark + countRun + lastToken + EditorJobs.saveSplit;
 				}
 				else
 				{
-					text = text + text2 + EditorJobs.saveSplit;
+					result = result + lastToken + EditorJobs.saveSplit;
 				}
 			}
-			return text;
+			return result;
 		}
 	}
 	public void ResetAllStateQuest(int numberLocation)
@@ -2150,10 +2146,8 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	
 	public void FixAllStateQuest(int numberLocation)
 	{
-		int num = numberLocation - 1;
-		int num2 = this.indexLastQuest[num] + 1;
-		int num3 = 0;
-		for (int i = num3; i < num2; i++)
+		int endIndex = this.indexLastQuest[numberLocation - 1] + 1;
+		for (int i = 0; i < endIndex; i++)
 		{
 			this.Task_loc1[i].SetStateQuest = true;
 		}
@@ -2173,12 +2167,12 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// </summary>
 	private int ToCountQuest(string value, int countEl)
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 1; i < countEl; i++)
 		{
-			num = 10 * num + (value[i] - '0');
+			count = 10 * count + (value[i] - '0');
 		}
-		return num;
+		return count;
 	}
 	
 	/// <summary>
@@ -2222,9 +2216,9 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Restores quest state from a GetSave string. It walks the tokens in order and advances num5
-	/// by exactly one quest per token, so an expanded "-N" run must add N-1 on top of the loop's
-	/// own increment.
+	/// Restores quest state from a GetSave string. It walks the tokens in order and advances
+	/// indexQuest by exactly one quest per token, so an expanded "-N" run must add N-1 on top of the
+	/// loop's own increment.
 	/// </summary>
 	public string SetInfo
 	{
@@ -2234,93 +2228,92 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			{
 				return;
 			}
-			string[] array = value.Split(',');
-			if (this.Task_loc1 == null || array == null)
+			string[] tokens = value.Split(',');
+			if (this.Task_loc1 == null || tokens == null)
 			{
 				return;
 			}
-			int num = Player.lastLocationInputGame - 1;
-			int num2 = this.indexLastQuest[num] + 1;
-			int num3 = (num > 1) ? (this.indexLastQuest[num - 1] + 1) : 0;
+			int indexLocation = Player.lastLocationInputGame - 1;
+			int endIndex = this.indexLastQuest[indexLocation] + 1;
+			int startIndex = (indexLocation > 1) ? (this.indexLastQuest[indexLocation - 1] + 1) : 0;
 			// The final element after the trailing "," is always empty and is skipped.
-			int num4 = array.Length - 1;
-			int num5 = num3;
+			int countTokens = tokens.Length - 1;
+			int indexQuest = startIndex;
 			// For locations 3 and 4, every quest before this location's slice is marked fully done
 			// (all four flags set), because those quests are not stored in the string.
-			if (num > 1)
+			if (indexLocation > 1)
 			{
-				for (int i = 0; i < num3; i++)
+				for (int i = 0; i < startIndex; i++)
 				{
 					this.Task_loc1[i].SetStateQuest = true;
 				}
 			}
-			for (int j = 0; j < num4; j++)
+			for (int j = 0; j < countTokens; j++)
 			{
 				// A quest accepted with no conditions saves an empty token; it reads as accepted.
-				char c = (array[j].Length > 0) ? array[j][0] : char.MinValue;
-				bool flag = false;
-				bool flag2 = false;
-				bool flag3 = false;
-				switch (c)
+				char mark = (tokens[j].Length > 0) ? tokens[j][0] : char.MinValue;
+				bool isAccepted = false;
+				bool isStarted = false;
+				bool animate = false;
+				switch (mark)
 				{
 				case '-':
 				{
-					int lastSymbol = array[j].Length - 1;
+					int lastSymbol = tokens[j].Length - 1;
 					// For example, "-12n" gives lastSymbol = 3, ToCountQuest reads "12", and the
 					// run marker is "n". Digits are taken as value[i] - '0', so any non-digit
 					// character would produce a wrong count rather than an error.
-					int count = this.ToCountQuest(array[j], lastSymbol);
-					this.SetStateIntervalQuest(array[j][lastSymbol], num5, num5 + count);
-					// The count - 1 is added here because num5++ at the bottom of the loop
+					int count = this.ToCountQuest(tokens[j], lastSymbol);
+					this.SetStateIntervalQuest(tokens[j][lastSymbol], indexQuest, indexQuest + count);
+					// The count - 1 is added here because indexQuest++ at the bottom of the loop
 					// supplies the last step of the run.
-					num5 += count - 1;
+					indexQuest += count - 1;
 					break;
 				}
 				case 'f':
-					this.Task_loc1[num5].SetStateQuest = true;
-					this.lastFinishQuestFromSave = num5;
+					this.Task_loc1[indexQuest].SetStateQuest = true;
+					this.lastFinishQuestFromSave = indexQuest;
 					break;
 				case 'r':
-					this.Task_loc1[num5].SetFinish = true;
-					flag2 = true;
+					this.Task_loc1[indexQuest].SetFinish = true;
+					isStarted = true;
 					break;
 				case 's':
-					flag2 = true;
-					flag3 = true;
+					isStarted = true;
+					animate = true;
 					break;
 				case 'n':
 					break;
 				// Any token not recognised as a marker is treated as accepted progress: a
 				// "#"-separated list of condition counts, one per condition, each ending with "#".
 				default:
-					flag2 = true;
-					flag = true;
+					isStarted = true;
+					isAccepted = true;
 					break;
 				}
-				if (flag2)
+				if (isStarted)
 				{
-					this.Task_loc1[num5].GetStart = true;
-					this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + num5, this.Task_loc1[num5].GetNameTask, flag3);
+					this.Task_loc1[indexQuest].GetStart = true;
+					this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + indexQuest, this.Task_loc1[indexQuest].GetNameTask, animate);
 					this.startOneQuestFromSave = true;
-					if (flag)
+					if (isAccepted)
 					{
-						this.Task_loc1[num5].AcceptQuest = true;
-						string[] array2 = array[j].Split('#');
-						if (array2 != null)
+						this.Task_loc1[indexQuest].AcceptQuest = true;
+						string[] counts = tokens[j].Split('#');
+						if (counts != null)
 						{
-							int num6 = array2.Length - 1;
+							int countConditions = counts.Length - 1;
 							// The last element after splitting on "#" is the empty tail, so only
 							// the first Length - 1 entries are condition counts.
 							// countCurrentAction clamps each value to countFormalAction.
-							for (int k = 0; k < num6; k++)
+							for (int k = 0; k < countConditions; k++)
 							{
-								int num7 = myTools.IntParseControl(array2[k]);
-								this.Task_loc1[num5].ListCondition[k].countCurrentAction = num7;
+								this.Task_loc1[indexQuest].ListCondition[k].countCurrentAction = myTools.IntParseControl(counts[k]);
 							}
 						}
 					}
 				}
-				num5++;
+				indexQuest++;
 			}
 			// This runs only when the save has no started quest and at least one finished one. It
 			// then starts the quest that follows the last finished one. lastFinishQuestFromSave +
@@ -2328,24 +2321,24 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			// final element.
 			if (!this.startOneQuestFromSave && this.lastFinishQuestFromSave > -1 && this.Task_loc1[this.lastFinishQuestFromSave + 1].myRunTask != EditorJobs.typeRunCurrentTask.FirstTask)
 			{
-				int num8 = this.lastFinishQuestFromSave + 1;
-				if (this.CorrectIndex(num8))
+				int nextQuest = this.lastFinishQuestFromSave + 1;
+				if (this.CorrectIndex(nextQuest))
 				{
 					// This skips auto-starting the first quest of a newly unlocked location while
 					// the player is not inside the last location.
-					bool flag4 = !Player.InputLastLocation && Player.lastLocationGameFinish > 1 && num8 == this.indexLastQuest[Player.lastLocationGameFinish - 2] + 1;
-					if (!flag4 && !this.Task_loc1[num8].GetStart)
+					bool firstOfNewLocation = !Player.InputLastLocation && Player.lastLocationGameFinish > 1 && nextQuest == this.indexLastQuest[Player.lastLocationGameFinish - 2] + 1;
+					if (!firstOfNewLocation && !this.Task_loc1[nextQuest].GetStart)
 					{
-						this.AddTaskToGame(num8, 0.25f, this.Task_loc1[num8].maxTaskForDominant);
+						this.AddTaskToGame(nextQuest, 0.25f, this.Task_loc1[nextQuest].maxTaskForDominant);
 					}
 				}
 			}
 			// In location 1, quest 0 is handled by ControlFirstQuestInspectMans, so the
 			// side-effect replay below starts from index 1.
-			if (num == 0)
+			if (indexLocation == 0)
 			{
 				this.ControlFirstQuestInspectMans();
-				num3 = 1;
+				startIndex = 1;
 				if (this.Task_loc1[0].Done)
 				{
 					this.myIconSystem.StateIconShow(EditorJobs.idQuest + 0, "Done", true);
@@ -2354,7 +2347,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			// Re-applies the per-quest side effects (panels, car resources, training) for quests
 			// that are accepted but not yet finished. Icons are marked "Done" for quests that are
 			// finished but whose reward has not been confirmed.
-			for (int l = num3; l < num2; l++)
+			for (int l = startIndex; l < endIndex; l++)
 			{
 				if (this.Task_loc1[l].CorrectAccept)
 				{
@@ -2378,33 +2371,32 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	{
 		get
 		{
-			string text = string.Empty;
-			string text2 = string.Empty;
-			bool flag = false;
+			string result = string.Empty;
+			string token = string.Empty;
+			bool hasState = false;
 			if (this.Task_loc1 != null)
 			{
 				int startIndexRepeatTask = myGameIDs.startIndexRepeatTask;
-				int num = myGameIDs.countRepeatQuest + myGameIDs.startIndexRepeatTask;
+				int endIndex = myGameIDs.countRepeatQuest + myGameIDs.startIndexRepeatTask;
 				// count - 1 is passed because _atLeastOneStartingQuest adds 1 to its upper bound.
-				bool flag2 = this._atLeastOneStartingQuest(myGameIDs.startIndexRepeatTask, myGameIDs.countRepeatQuest - 1);
-				if (flag2)
+				if (this._atLeastOneStartingQuest(myGameIDs.startIndexRepeatTask, myGameIDs.countRepeatQuest - 1))
 				{
-					for (int i = startIndexRepeatTask; i < num; i++)
+					for (int i = startIndexRepeatTask; i < endIndex; i++)
 					{
-						text2 = this.Task_loc1[i].InfoSaveQuest;
-						if (!text2.Equals(EditorJobs.idS) && !text2.Equals(EditorJobs.idCF))
+						token = this.Task_loc1[i].InfoSaveQuest;
+						if (!token.Equals(EditorJobs.idS) && !token.Equals(EditorJobs.idCF))
 						{
-							flag = true;
+							hasState = true;
 						}
 						else
 						{
-							text2 = string.Empty;
+							token = string.Empty;
 						}
-						text = text + text2 + EditorJobs.saveSplit;
+						result = result + token + EditorJobs.saveSplit;
 					}
 				}
 			}
-			return flag ? text : string.Empty;
+			return hasState ? result : string.Empty;
 		}
 	}
 	
@@ -2421,68 +2413,59 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 			{
 				return;
 			}
-			string[] array = value.Split(',');
-			if (this.Task_loc1 == null || array == null)
+			string[] tokens = value.Split(',');
+			if (this.Task_loc1 == null || tokens == null)
 			{
 				return;
 			}
-			int num = myGameIDs.startIndexRepeatTask;
-			int num2 = array.Length - 1;
-			int num3 = 0;
-			string text = string.Empty;
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
-			bool flag4 = false;
-			for (int i = 0; i < num2; i++)
+			int startIndex = myGameIDs.startIndexRepeatTask;
+			int countTokens = tokens.Length - 1;
+			int indexQuest = 0;
+			string token = string.Empty;
+			bool isAccepted = false;
+			bool animate = false;
+			bool isFinished = false;
+			for (int i = 0; i < countTokens; i++)
 			{
-				text = array[i];
-				if (!string.IsNullOrEmpty(text))
+				token = tokens[i];
+				if (!string.IsNullOrEmpty(token))
 				{
-					num3 = i + num;
-					flag = false;
-					flag2 = false;
-					flag3 = false;
-					flag4 = false;
-					if (text == EditorJobs.idF)
+					indexQuest = i + startIndex;
+					isAccepted = false;
+					animate = false;
+					isFinished = false;
+					if (token == EditorJobs.idF)
 					{
-						this.Task_loc1[num3].SetFinish = true;
-						flag2 = true;
-						flag4 = true;
+						this.Task_loc1[indexQuest].SetFinish = true;
+						isFinished = true;
 					}
-					else if (text == EditorJobs.idAc)
+					else if (token == EditorJobs.idAc)
 					{
-						this.Task_loc1[num3].GetStart = true;
-						flag2 = true;
-						flag3 = true;
+						this.Task_loc1[indexQuest].GetStart = true;
+						animate = true;
 					}
 					else
 					{
-						flag2 = true;
-						this.Task_loc1[num3].GetStart = true;
-						this.Task_loc1[num3].AcceptQuest = true;
-						flag = true;
+						this.Task_loc1[indexQuest].GetStart = true;
+						this.Task_loc1[indexQuest].AcceptQuest = true;
+						isAccepted = true;
 					}
-					if (flag2)
+					this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + indexQuest, this.Task_loc1[indexQuest].GetNameTask, animate);
+					if (isAccepted)
 					{
-						this.myIconSystem.AddTaskIcon(EditorJobs.idQuest + num3, this.Task_loc1[num3].GetNameTask, flag3);
-						if (flag)
+						string[] counts = token.Split('#');
+						if (counts != null)
 						{
-							string[] array2 = array[i].Split('#');
-							if (array2 != null)
+							int countConditions = counts.Length - 1;
+							for (int j = 0; j < countConditions; j++)
 							{
-								int num4 = array2.Length - 1;
-								for (int j = 0; j < num4; j++)
-								{
-									int num5 = myTools.IntParseControl(array2[j]);
-									this.Task_loc1[num3].ListCondition[j].countCurrentAction = num5;
-								}
+								this.Task_loc1[indexQuest].ListCondition[j].countCurrentAction = myTools.IntParseControl(counts[j]);
 							}
 						}
-						if (flag4)
-						{
-							this.myIconSystem.StateIconShow(EditorJobs.idQuest + num3, "Done", true);
-						}
+					}
+					if (isFinished)
+					{
+						this.myIconSystem.StateIconShow(EditorJobs.idQuest + indexQuest, "Done", true);
 					}
 				}
 			}
@@ -2757,7 +2740,7 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		{
 			get
 			{
-				string text = string.Empty;
+				string counts = string.Empty;
 				if (this.AcceptFinish)
 				{
 					return EditorJobs.idCF;
@@ -2776,9 +2759,9 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 				}
 				for (int i = 0; i < this.countCondition; i++)
 				{
-					text = text + this.ListCondition[i].countCurrentAction + EditorJobs.splitCond;
+					counts = counts + this.ListCondition[i].countCurrentAction + EditorJobs.splitCond;
 				}
-				return text;
+				return counts;
 			}
 		}
 		
@@ -2914,10 +2897,10 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 		{
 			set
 			{
-				int num = (this.myActive != null) ? this.myActive.Length : 0;
-				this.Count = num + 1;
+				int newIndex = (this.myActive != null) ? this.myActive.Length : 0;
+				this.Count = newIndex + 1;
 				System.Array.Resize(ref this.myActive, this.Count);
-				this.myActive[num] = value;
+				this.myActive[newIndex] = value;
 			}
 		}
 		[UnityEngine.SerializeField]
