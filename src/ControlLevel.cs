@@ -257,12 +257,12 @@ public class ControlLevel : MonoBehaviour{
 				ControlShop.use.SetCountBuy(11,1);
 				ControlShop.use.SetCountBuy(9,1);
 				ControlShop.use.SetCountBuy(7,1);
-				int[] tempRes=new int[7]{25,30,10,10,15,15,5};
-				GameResources[] tempResident=new GameResources[7]{
+				int[] tempCounts=new int[7]{25,30,10,10,15,15,5};
+				GameResources[] tempResources=new GameResources[7]{
 					GameResources.Meat,GameResources.Powder,GameResources.Potato,GameResources.Spices,
 					GameResources.Fish,GameResources.Mushrooms,GameResources.DriedFood
 				};
-				Player.AddCounts(tempRes,tempResident);
+				Player.AddCounts(tempCounts,tempResources);
 			break;
 		}
 	}
@@ -462,11 +462,11 @@ public class ControlLevel : MonoBehaviour{
 
 	public static int countAllUpgrade{
 		get{
-			int sumidx=0;
+			int sumLevels=0;
 			for(int i=0; i<countMyTent; i++){
-				if(bonusHouse[i]!=null) {sumidx+=bonusHouse[i].currentLevelUpgrade;}
+				if(bonusHouse[i]!=null) {sumLevels+=bonusHouse[i].currentLevelUpgrade;}
 			}
-			return sumidx;
+			return sumLevels;
 		}
 	}
 	
@@ -534,10 +534,10 @@ public class ControlLevel : MonoBehaviour{
 	
 	static ScrMan ScrGetMan{
 		get{
-			int total=StaticValues.lstScrMans.Count;ScrMan scR=null;
+			int total=StaticValues.lstScrMans.Count;ScrMan man=null;
 			for(int i=0;i<total;i++){
-				scR=StaticValues.lstScrMans[i];if(scR.bAutoControl) {return scR;}
-			}return scR;
+				man=StaticValues.lstScrMans[i];if(man.bAutoControl) {return man;}
+			}return man;
 		}
 	}
 	
@@ -675,13 +675,13 @@ public class ControlLevel : MonoBehaviour{
 		// mySaveString are never changed by the appends below.
 		string[] myInfoFrm=new string[mySaveString[type].Length];
 		mySaveString[type].CopyTo(myInfoFrm,0);
-		int schC=myListObj.Length;
-		Fabric foundFabris;
-		for(int i=0;i<schC;i++){
-			foundFabris=myListObj[i].GetComponent<Fabric>();
+		int countObj=myListObj.Length;
+		Fabric foundFabric;
+		for(int i=0;i<countObj;i++){
+			foundFabric=myListObj[i].GetComponent<Fabric>();
 			// PodType indexes the header array for this tag, so it must be below the row length in
 			// mySaveString for that type.
-			if(foundFabris){myInfoFrm[foundFabris.PodType]+=(foundFabris.RetSaveInfo()+qW);}
+			if(foundFabric){myInfoFrm[foundFabric.PodType]+=(foundFabric.RetSaveInfo()+qW);}
 		}
 		return retConcatString(myInfoFrm);
 	}

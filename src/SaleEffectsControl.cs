@@ -42,7 +42,6 @@ public class SaleEffectsControl : MonoBehaviour {
 	//Интервал появления распродажи
 	public float minDelayTime = 25f, maxDelayTime = 300f;
 	
-	int C1, C2;
 	List<string> nameCurrentAction = new List<string>();
 	List<string> nameCurrentEffects = new List<string>();
 	
@@ -103,7 +102,7 @@ public class SaleEffectsControl : MonoBehaviour {
 	/// is 3 + 4 - 2 = 5, so indexes 0..5 can be picked.
 	/// </summary>
 	public void AddSaleToGame() {
-		int CNT = CurrentCount;
+		int countSales = CurrentCount;
 		int CurrentLevel = Player.Level;
 		
 		int DeltaLevel = (CurrentLevel >= StartLevelAddResources) ?
@@ -116,9 +115,9 @@ public class SaleEffectsControl : MonoBehaviour {
 			if(DeltaLevel >= countResources)
 				DeltaLevel = countResources - 1;
 			
-			// Each of the CNT draws can land on a resource already on sale. Duplicates are
-			// dropped, so fewer than CNT sales may appear.
-			for(int i = 0; i < CNT; i++) {
+			// Each of the countSales draws can land on a resource already on sale. Duplicates
+			// are dropped, so fewer than countSales sales may appear.
+			for(int i = 0; i < countSales; i++) {
 				GameResources structRes = StartAvailableResources[Random.Range(0, DeltaLevel + 1)];
 				
 				string nameRes = structRes.ToString();
@@ -158,24 +157,24 @@ public class SaleEffectsControl : MonoBehaviour {
 			
 		default:
 			Title.text = LangXML.Label(467);
-			string CE = string.Empty;
+			string description = string.Empty;
 			
 			switch(nameIcon) {
 			case "Tea":
-				CE = LangXML.Label(77);
+				description = LangXML.Label(77);
 				break;
 			case "FishSoup":
-				CE = LangXML.Label(78);
+				description = LangXML.Label(78);
 				break;
 			case "CookedMeat":
-				CE = LangXML.Label(79);
+				description = LangXML.Label(79);
 				break;
 				
 			default:
 				break;
 			}
 			
-			Description.text = CE;
+			Description.text = description;
 			break;
 		}
 
@@ -285,7 +284,7 @@ public class SaleEffectsControl : MonoBehaviour {
 	
 	bool GetSaleAction(string nameResources) {
 		
-		return ((nameCurrentAction.Count > 0) && (nameCurrentAction.Contains(nameResources))) ? true : false;
+		return (nameCurrentAction.Count > 0) && (nameCurrentAction.Contains(nameResources));
 	}
 	
 	public void AddEffectsToGame(string nameTypeEffects) {

@@ -312,17 +312,17 @@ public class SaveLoad : MonoBehaviour {
 				string InfoCurrentShop = ControlShop.use.GetCurrentSell;
 				string InfoRecipes = ControlKitchen.use.GetStateKitchen;
 				string InfoQuest = EditorJobs.use.GetSave;
-				string repQ = EditorJobs.use.GetSaveRepeatQuest;
+				string InfoRepeatQuest = EditorJobs.use.GetSaveRepeatQuest;
 				
 				string kW = ControlLevel.kW;
 				// Left empty when no vehicle is on, which load reads back as mesh 0.
-				string curC = (Car.enableVehicle) ? Init.currentMeshCar.ToString() : string.Empty;
+				string InfoCar = (Car.enableVehicle) ? Init.currentMeshCar.ToString() : string.Empty;
 				
 				string result = InfoCurrentPlayer + kW +
 								InfoCurrentShop + kW +
 								InfoRecipes + kW +
 								InfoQuest	+ kW + string.Empty + kW +
-								repQ + kW + curC;
+								InfoRepeatQuest + kW + InfoCar;
 				
 				PreviewLabs.PlayerPrefs.SetString(IDCurrentSave, result);
 				
@@ -343,18 +343,18 @@ public class SaveLoad : MonoBehaviour {
 			if(LoadInfoPlayer) {
 				string LoadSave = PreviewLabs.PlayerPrefs.GetString(IDCurrentSave, string.Empty);
 				if(!string.IsNullOrEmpty(LoadSave)) {
-					string[] TA = LoadSave.Split('/');
+					string[] fields = LoadSave.Split('/');
 				
 					// Assumes at least 7 fields. Index 4 is the empty slot and is skipped.
-					Player.currentPlayer.SetData = TA[0];
-					ControlShop.use.SetCurrentSell = TA[1];
-					ControlKitchen.use.SetStateRecipe = TA[2];
+					Player.currentPlayer.SetData = fields[0];
+					ControlShop.use.SetCurrentSell = fields[1];
+					ControlKitchen.use.SetStateRecipe = fields[2];
 					// Quest sounds are muted while quests are restored, then turned back on.
 					EditorJobs.SoundAddQuest = false;
-					EditorJobs.use.SetInfo = TA[3];
-					EditorJobs.use.SetSaveRepeatQuest = TA[5];
+					EditorJobs.use.SetInfo = fields[3];
+					EditorJobs.use.SetSaveRepeatQuest = fields[5];
 				
-					Init.currentMeshCar = (!string.IsNullOrEmpty(TA[6])) ? myTools.IntParse(TA[6]) : 0;
+					Init.currentMeshCar = (!string.IsNullOrEmpty(fields[6])) ? myTools.IntParse(fields[6]) : 0;
 				
 					EditorJobs.SoundAddQuest = true;
 				}

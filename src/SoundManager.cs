@@ -133,7 +133,7 @@ public class SoundManager : MonoBehaviour {
 		_PlayAmbient = msTrack.GameAmbient; 
 		
 		while(true) {
-			bool left = (Random.Range(0, 10) < 7) ? true : false;
+			bool left = Random.Range(0, 10) < 7;
 			
 			sourceMusik.clip = gameListTrack[Random.Range(
 				(left) ? 0 : countFirstRandMusik, (left) ? countFirstRandMusik : countAllMusik)];
@@ -341,7 +341,7 @@ public class SoundManager : MonoBehaviour {
 				sourceMusik.Stop();
 			
 			if(next > -1) {
-				sourceMusik.clip = enumListTrack[(int)value];
+				sourceMusik.clip = enumListTrack[next];
 				sourceMusik.loop = true;
 				sourceMusik.Play();
 			} else if(next == -1 && !startGameMusik) {
