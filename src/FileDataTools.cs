@@ -9,17 +9,17 @@ public static class FileDataTools {
 	const string extFile = ".loc";
 	const string secondFile = "_1";
 	
-	static string PathFile(bool flag) {
-		return Path.Combine(Application.persistentDataPath, Player.Name + (flag ? secondFile : string.Empty) + extFile);
+	static string PathFile(bool second) {
+		return Path.Combine(Application.persistentDataPath, Player.Name + (second ? secondFile : string.Empty) + extFile);
 	}
 	
-	public static string ReadFile(bool flag) {
-		string path = PathFile(flag);
+	public static string ReadFile(bool second) {
+		string path = PathFile(second);
 		return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
 	}
 	
-	public static void SaveFile(string text, bool flag) {
-		File.WriteAllText(PathFile(flag), text);
+	public static void SaveFile(string text, bool second) {
+		File.WriteAllText(PathFile(second), text);
 	}
 	
 	public static void Delete() {

@@ -34,13 +34,13 @@ public static class myTools {
 	}
 	
 	/// <summary>
-	/// Reads counts joined by ',' into c; a missing field reads 0.
+	/// Reads counts joined by ',' into counts; a missing field reads 0.
 	/// </summary>
-	public static void ReadCounts(string text, int[] c) {
+	public static void ReadCounts(string text, int[] counts) {
 		string[] parts = text.Split(',');
 		
-		for(int i = 0; i < c.Length; i++)
-			c[i] = IntParseControl(parts, i);
+		for(int i = 0; i < counts.Length; i++)
+			counts[i] = IntParseControl(parts, i);
 	}
 	
 	/// <summary>
