@@ -1156,13 +1156,13 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// Counts the quests in [leftIndex, leftIndex + count) that have the given state. There is no
 	/// bounds check, so the range must stay inside Task_loc1.
 	/// </summary>
-	private int _countRunQuestInterval(int leftIndex, int count, StateTask myT)
+	private int _countRunQuestInterval(int leftIndex, int count, StateTask state)
 	{
 		int endIndex = leftIndex + count;
 		int countState = 0;
 		for (int i = leftIndex; i < endIndex; i++)
 		{
-			if (this.GetState(myT, i))
+			if (this.GetState(state, i))
 			{
 				countState++;
 			}
@@ -1431,9 +1431,9 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// items, 230 to 250 are fixed GUI offsets and 300 to 350 are scene objects. Codes 100 to 120
 	/// and values in the gaps between ranges show nothing.
 	/// </summary>
-	private void ShowArrowhelpsQuestCondition(int valueIndet)
+	private void ShowArrowhelpsQuestCondition(int indexCondition)
 	{
-		int findInfoHelpObject = this.Task_loc1[this.LastShowWindowTask].ListCondition[valueIndet].FindInfoHelpObject;
+		int findInfoHelpObject = this.Task_loc1[this.LastShowWindowTask].ListCondition[indexCondition].FindInfoHelpObject;
 		int rangeHelp = -1;
 		if (findInfoHelpObject > -1 && findInfoHelpObject < 50)
 		{
@@ -2162,13 +2162,13 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Reads decimal digits from index 1 up to, but not including, countEl. This skips the leading
-	/// "-".
+	/// Reads decimal digits from index 1 up to, but not including, lastSymbol. This skips the
+	/// leading "-".
 	/// </summary>
-	private int ToCountQuest(string value, int countEl)
+	private int ToCountQuest(string value, int lastSymbol)
 	{
 		int count = 0;
-		for (int i = 1; i < countEl; i++)
+		for (int i = 1; i < lastSymbol; i++)
 		{
 			count = 10 * count + (value[i] - '0');
 		}
@@ -2179,9 +2179,9 @@ public class EditorJobs : UnityEngine.MonoBehaviour
 	/// Applies a run marker to quests in [startIndex, count). Here "count" is the exclusive end
 	/// index. The marker "n" leaves quests untouched.
 	/// </summary>
-	private void SetStateIntervalQuest(char symC, int startIndex, int count)
+	private void SetStateIntervalQuest(char mark, int startIndex, int count)
 	{
-		switch (symC)
+		switch (mark)
 		{
 		case 'f':
 		{
